@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Microsoft.WindowsCE.Forms;
+
+namespace ElbeRix.Flow.Client.CE2.Views.Popups
+{
+    public partial class OnHoldForm : Form
+    {
+        public OnHoldForm()
+        {
+            InitializeComponent();
+        }
+
+        private void ButtonRefresh_Click(object sender, EventArgs e)
+        {
+            // Null until a handler subscribes; handlers get null, not EventArgs.Empty, as event
+            // data.
+            if (ed != null)
+                ed(this, null);
+        }
+
+        EventHandler ed;
+        public event EventHandler OnHoldFormRefresh
+        {
+            // Synchronized locks the form instance, so concurrent subscriptions are not lost.
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                ed += value;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                ed -= value;
+            }
+        }
+
+
+    }
+}
