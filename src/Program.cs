@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using ElbeRix.Flow.Client.CE2.Properties;
 using System.Drawing.Imaging;
 using ElbeRix.Flow.Client.CE2.Services;
-using ElbeRix.Flow.Client.CE2.Resources;
-using ElbeRix.Flow.Client.CE2.Services.Translations;
-using ElbeRix.Flow.CE2.Services.FlowLogger;
 using ElbeRix.Flow.Client.CE2.Session;
 
 namespace ElbeRix.Flow.Client.CE2

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using Microsoft.WindowsCE.Forms;
 using ElbeRix.Flow.Client.CE2.Utils;
 
 namespace ElbeRix.Flow.Client.CE2.Generic_Controls

@@ -1,5 +1,4 @@
 using ElbeRix.Framework;
-using ElbeRix.Flow.Client.CE.Logging;
 using ElbeRix.Flow.Strings;
 using System.Xml.Serialization;
 

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using ElbeRix.Flow.Client.CE2.Properties;
 using System.Drawing;
 using ElbeRix.Flow.Client.CE2.Session;
-using ElbeRix.Flow.Client.CE2.Services.Translations;
-using ElbeRix.Flow.CE2.Services.FlowLogger;
+using Flow6.Library.Exceptions;
 
 namespace ElbeRix.Flow.Client.CE2.Views.Popups
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
 
 namespace ElbeRix.Flow.Client.CE2.Views.Popups
 {

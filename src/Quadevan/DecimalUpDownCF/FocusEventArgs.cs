@@ -1,0 +1,11 @@
+using System;
+
+namespace Quadevan.DecimalUpDownCF
+{
+    /// <summary>
+    /// Event data of ChangeFocusEventDelegate.
+    /// </summary>
+    public class FocusEventArgs : EventArgs
+    {
+    }
+}
