@@ -1,6 +1,5 @@
 using System;
 using ElbeRix.Flow.Communication.DC;
-using ElbeRix.Flow.Client.Controller.Menu;
 using ElbeRix.Flow.Client.Runtime.Menu;
 
 namespace ElbeRix.Flow.Client.CE2.AppEventArgs

@@ -1,8 +1,6 @@
 using System.Net;
 
 using ElbeRix.Flow.Hook.Interfaces;
-using ElbeRix.Flow.Hook.Communication;
-using ElbeRix.Flow.Hook.WinCE;
 using ElbeRix.Framework.Communication;
 
 namespace ElbeRix.Flow.Client.CE2.ChannelProvider

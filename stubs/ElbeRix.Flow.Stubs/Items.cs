@@ -25,4 +25,12 @@ namespace ElbeRix.Flow.Engine.Runtime.UI
         public string Label { get; set; }
         public string Text { get; set; }
     }
+
+    /// <summary>A row of a list presentation or list selection; RowIndex is its place in the list.</summary>
+    public class ListRow
+    {
+        public int RowIndex { get; set; }
+        public string LargeText { get; set; }
+        public string SmallText { get; set; }
+    }
 }

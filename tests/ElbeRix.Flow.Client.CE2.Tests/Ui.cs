@@ -45,20 +45,82 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         public static List<string> ClosingModals(Action action)
         {
             var texts = new List<string>();
+            AnsweringModals(action, form =>
+            {
+                texts.AddRange(form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)).Where(t => t != null));
+                texts.AddRange(All(form).Select(c => c.Text));
+                form.Close();
+            });
+            return texts;
+        }
+
+        /// <summary>Runs the action; each modal form it opens is handed to the answer.</summary>
+        public static void AnsweringModals(Action action, Action<Form> answer)
+        {
             var timer = new Timer { Interval = 50 };
+            var answered = new HashSet<Form>();
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    texts.AddRange(form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)).Where(t => t != null));
-                    texts.AddRange(All(form).Select(c => c.Text));
-                    form.Close();
-                }
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && answered.Add(f)).ToList())
+                    answer(form);
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); }
-            return texts;
+        }
+
+        public static void Tap(Control control, int x, int y)
+        {
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+
+        /// <summary>Taps the list's row whose large text or header text is given.</summary>
+        public static void TapRow(CE.CustomListBox list, string text)
+        {
+            int top = 0;
+            foreach (var item in list.Items)
+            {
+                if (RowText(item) == text) { Tap(list, 10, top + 2); return; }
+                top += item.GetHeight(1);
+            }
+            throw new ArgumentException("No row " + text);
+        }
+
+        public static string RowText(CE.IListBoxItem item)
+        {
+            var row = item as CE.Generic_Controls.ListBox.TwoRowListBoxItem;
+            return row != null ? row.LargeText : ((CE.Generic_Controls.ListBox.HeaderListBoxItem)item).Text;
+        }
+
+        /// <summary>A Flow server stand-in on a free port of this machine.</summary>
+        public static global::FlowServer.FlowServer StartServer(out string address)
+        {
+            var port = FreePort();
+            var server = new global::FlowServer.FlowServer(port, Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "data"));
+            server.Start();
+            address = "http://127.0.0.1:" + port;
+            return server;
+        }
+
+        public static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>The program started and logged in as the user against the server.</summary>
+        public static MainForm LoggedIn(string address, string userId)
+        {
+            var form = new MainForm();
+            PersistentDictionary.Instance["address"] = address;
+            var enter = Find<Views.EnterView>(form);
+            enter.UserId = userId;
+            Click(Find<Button>(enter, "loginButton"));
+            return form;
         }
 
         /// <summary>Settings from the shipped defaults, kept in memory.</summary>

@@ -10,7 +10,6 @@ using ElbeRix.Flow.Client.CE;
 using System.Drawing.Imaging;
 using System.Drawing;
 using ElbeRix.Flow.Client.CE2.Services;
-using ElbeRix.Flow.Resources;
 
 namespace ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox
 {
