@@ -1,19 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using ElbeRix.Flow.Client.Session;
 using ElbeRix.Flow.Client.Runtime.Menu;
-using ElbeRix.Flow.Client.Controller.Menu;
-using ElbeRix.Flow.Client.Service;
 using ElbeRix.Flow.Communication.DC;
-using ElbeRix.Flow.Server.Tests.Util;
 using ElbeRix.Flow.Client.Runtime;
-using ElbeRix.Flow.Engine.Serializer;
-using ElbeRix.Flow.Engine.MasterData;
-using ElbeRix.Flow.Engine.Runtime;
 using System.Xml.Serialization;
 using ElbeRix.Flow.Communication;
-using ElbeRix.Flow.Accounting.Volume.Service;
 
 namespace ElbeRix.Flow.Client.CE2.Controller
 {

@@ -1,4 +1,4 @@
-using ElbeRix.Flow.Client.CE2.Binding;
+using GridItem = ElbeRix.Flow.Engine.Runtime.UI.GridItem;
 using ElbeRix.Flow.Client.CE2.Utils;
 using ElbeRix.Flow.Engine.Runtime.UI;
 using ElbeRix.Flow.Engine.Runtime.UI.Grid;

@@ -8,6 +8,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
     {
         private System.Windows.Forms.Label label;
         private System.Windows.Forms.ComboBox comboBox;
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary> 
         /// Clean up any resources being used.

@@ -11,6 +11,8 @@ namespace ElbeRix.Flow.Client.CE2.Controls
 
         public MultiSelectionControl()
         {
+            InitializeComponent();
+            SetLayout(labelTitle, listSelectionFilter, panel);
         }
 
         /// <summary>

@@ -2,16 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ElbeRix.Flow.Client.CE.Layout;
-using ElbeRix.Flow.Client.CE.BarcodeScanner;
-using ElbeRix.Flow.Client.CE.Logging;
 using ElbeRix.Flow.Engine.Runtime.UI;
-using ElbeRix.Flow.Engine.Template.Expressions;
 using ElbeRix.Framework.Util;
-using ElbeRix.Flow.Client.CE.Globalisation;
-using ElbeRix.Flow.Core;
 using ElbeRix.Flow.Client.CE;
-using ElbeRix.Flow.Client.CE.ExpressionEvaluation;
 
 namespace ElbeRix.Flow.Client.CE2.Controls
 {

@@ -6,8 +6,6 @@ using ElbeRix.Flow.Client.CE;
 using System.Collections;
 using ElbeRix.Flow.Client.CE.Generic_Controls.ListBox;
 using ElbeRix.Flow.Engine.Runtime.UI;
-using ElbeRix.Flow.Engine.Runtime.Section.Controls;
-using ElbeRix.Flow.Client.CE2.Resources;
 
 namespace ElbeRix.Flow.Client.CE2.Views.Execution
 {

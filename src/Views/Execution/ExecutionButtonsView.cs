@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ElbeRix.Flow.Client.CE.Layout;
 using ElbeRix.Flow.Client.CE2.Utils;
 using ElbeRix.Framework;
 using ElbeRix.Framework.Util;

@@ -3,18 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using Drawing;
 using ElbeRix.Flow.Client.CE2.Utils;
 using ElbeRix.Flow.Communication.DC.Administration.Branding;
 using ElbeRix.Flow.Communication.DC.Extensions;
 using ElbeRix.Flow.Engine.Runtime.Step;
 using ElbeRix.Framework.Util;
 
-using Message = WM.Message;
 using ElbeRix.Flow.Client.CE2.Generic_Controls;
 using System.Windows.Forms;
 using ElbeRix.Flow.Client.CE2.Controls;
-using ElbeRix.Flow.Client.CE2.Properties;
 
 namespace ElbeRix.Flow.Client.CE2.Views.Execution
 {
