@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using ElbeRix.Common.Log;
 using ElbeRix.Flow.Client.CE;
+using ElbeRix.Flow.Client.CE2.Controller;
+using ElbeRix.Flow.Client.CE2.Controller.Screens;
 using ElbeRix.Flow.Client.CE2.DependencyInjection;
 using ElbeRix.Flow.Client.CE2.Generic_Controls;
 using ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox;
@@ -15,14 +17,21 @@ using ElbeRix.Flow.Client.CE2.Services;
 using ElbeRix.Flow.Client.CE2.Session;
 using ElbeRix.Flow.Client.CE2.Settings;
 using ElbeRix.Flow.Client.CE2.Utils;
+using ElbeRix.Flow.Client.CE2.Listeners;
 using ElbeRix.Flow.Client.CE2.Views;
+using ElbeRix.Flow.Client.CE2.Views.Execution;
 using ElbeRix.Flow.Client.CE2.Views.Popups;
+using ElbeRix.Flow.Client.Runtime;
 using ElbeRix.Flow.Client.Runtime.Menu;
 using ElbeRix.Flow.Communication;
 using ElbeRix.Flow.Communication.DC.Administration.Branding;
+using ElbeRix.Flow.Communication.DC.Extensions;
+using ElbeRix.Flow.Engine.Runtime.Step;
+using ElbeRix.Flow.Engine.Runtime.UI;
 using ElbeRix.Flow.Hook.Interfaces;
 using ElbeRix.Flow.Strings;
 using ElbeRix.Framework.Communication;
+using ElbeRix.Framework.Util;
 using Flow6.Library.Exceptions;
 
 namespace ElbeRix.Flow.Client.CE2
@@ -39,6 +48,12 @@ namespace ElbeRix.Flow.Client.CE2
         private IList<WorkflowMenu> _menus = new List<WorkflowMenu>();
         private SharedTheme _theme;
         private PagerHeaderView _pager;
+        private int _menuIndex;
+        private readonly ScreenStack _screens = new ScreenStack();
+        private readonly Dictionary<string, Job> _pausedJobs = new Dictionary<string, Job>();
+        private readonly Dictionary<Job, string> _jobKeys = new Dictionary<Job, string>();
+        private readonly Dictionary<Job, MoveForwardListener> _listeners = new Dictionary<Job, MoveForwardListener>();
+        private Action _enterKey;
 
         /// <summary>
         /// Creates the channel to the server at login.
@@ -52,6 +67,7 @@ namespace ElbeRix.Flow.Client.CE2
             CeTranslationsContainer.Instance.Init(new Translations());
             Text = "ElbeRix Flow";
             ClientSize = new Size(260, 320);
+            KeyPreview = true;
             ShowEnterView();
         }
 
@@ -65,6 +81,7 @@ namespace ElbeRix.Flow.Client.CE2
 
         private void ShowView(Control view)
         {
+            _enterKey = null;
             Controls.Clear();
             view.Dock = DockStyle.Fill;
             Controls.Add(view);
@@ -107,6 +124,8 @@ namespace ElbeRix.Flow.Client.CE2
         {
             _logger.LogInfo("User " + _userId + " logged out");
             _channel = null;
+            _screens.Clear();
+            _pausedJobs.Clear();
             ShowEnterView();
         }
 
@@ -193,7 +212,7 @@ namespace ElbeRix.Flow.Client.CE2
             ShowView(view);
 
             _pager.Bind(_menus.Cast<object>(), selected);
-            _pager.SelectedHeaderChanged += (s, e) => FillMenu(list);
+            _pager.SelectedHeaderChanged += (s, e) => { _menuIndex = _menus.IndexOf((WorkflowMenu)_pager.SelectedHeader); FillMenu(list); };
             list.ItemOpened += (s, e) => OpenMenuItem(list, list.SelectedItem.Tag);
             userButton.Klick += (s, e) => ShowUserPopup();
             FillMenu(list);
@@ -203,8 +222,11 @@ namespace ElbeRix.Flow.Client.CE2
         {
             list.Items.Clear();
             list.ResetScrollbar();
-            if (_pager.SelectedHeader != null)
-                list.Items.AddRange(new ListBoxItemFactory(ScaleFactor, TextScaleFactor).CreateListItems((WorkflowMenu)_pager.SelectedHeader));
+            var menu = _pager.SelectedHeader as WorkflowMenu;
+            if (menu == null) return;
+            foreach (var startable in menu.UncategorizedItems.Concat(menu.Categories.SelectMany(c => c.Items)).OfType<StartableWorkflow>())
+                startable.IsRunning = _pausedJobs.ContainsKey(startable.SharedWorkflowHeader.Identity);
+            list.Items.AddRange(new ListBoxItemFactory(ScaleFactor, TextScaleFactor).CreateListItems((WorkflowMenu)_pager.SelectedHeader));
         }
 
         private void OpenMenuItem(CustomListBox list, object tag)
@@ -216,10 +238,181 @@ namespace ElbeRix.Flow.Client.CE2
                 list.Items.Clear();
                 list.ResetScrollbar();
                 list.Items.Add(factory.CreateNavigationItem(inbox.Title));
+                foreach (var resumable in inbox.ResumableWorkflows) resumable.IsRunning = _pausedJobs.ContainsKey(resumable.Identity);
                 list.Items.AddRange(inbox.ResumableWorkflows.Select(r => factory.CreateItem(r)));
             }
             else if ("<GOBACK>".Equals(tag))
                 FillMenu(list);
+            else if (tag is StartableWorkflow)
+                OpenWorkflow(((StartableWorkflow)tag).SharedWorkflowHeader.Identity, ((StartableWorkflow)tag).SharedWorkflowHeader.Identity);
+            else if (tag is ResumableWorkflow)
+                OpenWorkflow(((ResumableWorkflow)tag).Identity, ((ResumableWorkflow)tag).SharedWorkflowHeader.Identity);
+        }
+
+        /// <summary>
+        /// Resumes the paused job kept under the key, or starts the workflow.
+        /// </summary>
+        private void OpenWorkflow(string key, string workflow)
+        {
+            Job job;
+            if (_pausedJobs.TryGetValue(key, out job)) _pausedJobs.Remove(key);
+            else if ((job = StartJob(workflow)) == null) return;
+            _jobKeys[job] = key;
+            _screens.Clear();
+            _screens.PushJob(job);
+            ShowCurrentScreen();
+        }
+
+        /// <summary>
+        /// Fetches the workflow's definition and starts a job of it; null when the call failed.
+        /// </summary>
+        private Job StartJob(string workflow)
+        {
+            XElement definition = null;
+            var parameters = Sitting();
+            parameters["id"] = workflow;
+            if (!Call("api/Workflow", () => definition = XElement.Parse(_channel.Get("api/Workflow", parameters).Text))) return null;
+            var job = new Job(definition);
+            var listener = new MoveForwardListener();
+            listener.OnCheckpointOccured += (s, e) => MessageBox.Show(e.CheckpoinText, e.CheckpointTitle);
+            listener.OnMachineStepEntered += (s, e) => Cursor.Current = Cursors.WaitCursor;
+            listener.OnMachineStepExited += (s, e) => Cursor.Current = Cursors.Default;
+            _listeners[job] = listener;
+            job.AddListener(listener);
+            job.Start();
+            return job;
+        }
+
+        /// <summary>
+        /// Shows the top screen of the stack, or the menu when the stack is empty.
+        /// </summary>
+        private void ShowCurrentScreen()
+        {
+            var screen = _screens.CurrentScreenOrNull;
+            if (screen is JobScreen) ShowJobScreen((JobScreen)screen);
+            else if (screen is InteractionItemScreen) ShowInteractionItemScreen(((InteractionItemScreen)screen).InteractionItem);
+            else ShowMenuView(_menus.ElementAtOrDefault(_menuIndex));
+        }
+
+        private Color ThemeColor
+        {
+            get { return ColorHelper.ParseHexColor(_theme.HexCodeForIndexOrFirstOrEmpty(0).IfNullOrEmpty("FFFFFF")); }
+        }
+
+        private void ShowJobScreen(JobScreen screen)
+        {
+            var job = screen.Job;
+            var step = job.CurrentUserStep;
+            var translations = CeTranslationsContainer.Instance.Translations;
+            var view = new Panel { BackColor = Color.White };
+            var scroller = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
+            var top = new ExecutionTopButtonsView { Dock = DockStyle.Top };
+            var buttons = new ExecutionButtonsView { Dock = DockStyle.Bottom };
+            view.Controls.Add(scroller);
+            view.Controls.Add(top);
+            view.Controls.Add(buttons);
+            ShowView(view);
+
+            top.SetBackgroundColor(Color.White);
+            top.BindPinnedSteps(_screens.PinnedSteps, _theme);
+            var panel = new UserStepPanel(ScaleFactor, TextScaleFactor, ThemeColor) { Width = scroller.ClientSize.Width };
+            scroller.Controls.Add(panel);
+            panel.Bind(step.Items, scroller.ClientSize.Height, translations);
+            if (panel.Height > scroller.ClientSize.Height) panel.Width -= SystemInformation.VerticalScrollBarWidth;
+            buttons.SetExits(step.Exits, translations.Next);
+            buttons.UndoEnabled = job.CanMoveBackOneStep();
+
+            buttons.Forward += (s, e) => { if (panel.IsAcceptable) MoveForward(job, e.Value); };
+            buttons.ShowExits += (s, e) => { if (panel.IsAcceptable) ShowExitSelector(view, buttons, job, e.Value); };
+            buttons.Undo += (s, e) => { job.MoveBackOneStep(); ShowCurrentScreen(); };
+            buttons.Paused += (s, e) => Pause(screen);
+            buttons.Quit += (s, e) => { _screens.Clear(); ShowCurrentScreen(); };
+            panel.Completed += (s, e) => buttons.EnterKey();
+            panel.InteractionItemSecondLevelOpened += (s, e) => { _screens.PushInteractionItem(e.Value); ShowCurrentScreen(); };
+            _enterKey = buttons.EnterKey;
+            panel.FocusFirstChild();
+        }
+
+        private void ShowExitSelector(Panel view, ExecutionButtonsView buttons, Job job, IEnumerable<UserStepExit> exits)
+        {
+            var selector = new ExitSelectorControl { Dock = DockStyle.Bottom };
+            selector.Bind(exits, ScaleFactor, buttons.ForwardButtonFont);
+            selector.ExitSelected += (s, e) => { if (e.Value != null) MoveForward(job, e.Value); };
+            view.Controls.Add(selector);
+            view.Controls.SetChildIndex(selector, 1);
+            selector.FocusList();
+        }
+
+        /// <summary>
+        /// A paused job is kept for resuming from the menu, unless it will disappear if paused.
+        /// </summary>
+        private void Pause(JobScreen screen)
+        {
+            _screens.Pop();
+            if (!screen.WillDisappearIfPaused)
+            {
+                _pausedJobs[_jobKeys[screen.Job]] = screen.Job;
+                _screens.Clear();
+            }
+            ShowCurrentScreen();
+        }
+
+        private void MoveForward(Job job, UserStepExit exit)
+        {
+            job.MoveForward(exit);
+            if (job.IsFinished) Finish(job);
+            else ShowCurrentScreen();
+        }
+
+        /// <summary>
+        /// Posts the finished job's result; then starts its linked workflow, if any, or goes back
+        /// to the reloaded menu.
+        /// </summary>
+        private void Finish(Job job)
+        {
+            var result = job.Result.ToXml(job.WorkflowIdentity).ToString();
+            Call("api/Result", () => _channel.Post("api/Result", Sitting(), stream =>
+            {
+                var data = System.Text.Encoding.UTF8.GetBytes(result);
+                stream.Write(data, 0, data.Length);
+            }));
+            _screens.Pop();
+            var linked = _listeners[job].LinkedWorkflowIdentity;
+            if (_screens.IsEmpty && linked != null)
+                OpenWorkflow(linked, linked);
+            else if (_screens.IsEmpty && Call("api/Menus", LoadMenus))
+                ShowCurrentScreen();
+            else if (!_screens.IsEmpty)
+                ShowCurrentScreen();
+        }
+
+        /// <summary>
+        /// The second level of an item on its own screen; when it completes, the step shows again.
+        /// </summary>
+        private void ShowInteractionItemScreen(InteractionItem item)
+        {
+            var view = new Panel { BackColor = Color.White };
+            var secondLevel = new SecondLevelPanel { Dock = DockStyle.Fill };
+            var done = new TextOnlyButton { Dock = DockStyle.Bottom, Height = 40, Text = CeTranslationsContainer.Instance.Translations.Next, BackColor = Color.White };
+            view.Controls.Add(secondLevel);
+            view.Controls.Add(done);
+            ShowView(view);
+            secondLevel.Bind(item, ScaleFactor, CeTranslationsContainer.Instance.Translations);
+            Action back = () => { _screens.Pop(); ShowCurrentScreen(); };
+            secondLevel.Completed += (s, e) => back();
+            done.Klick += (s, e) => back();
+            _enterKey = back;
+            secondLevel.FocusItem();
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && _enterKey != null)
+            {
+                _enterKey();
+                e.Handled = true;
+            }
+            base.OnKeyDown(e);
         }
 
         private void ShowUserPopup()

@@ -87,7 +87,7 @@ namespace ElbeRix.Flow.Engine.Runtime.UI
     {
         public decimal? Value { get; set; }
         public override bool IsOutputAcceptable { get { return Value.HasValue; } }
-        public override string ValueText { get { return Value.HasValue ? Value.Value.ToString(CultureInfo.InvariantCulture) : ""; } }
+        public override string ValueText { get { return Value.HasValue ? (Value.Value / 1.000000000000000000000000000000000m).ToString(CultureInfo.InvariantCulture) : ""; } }
     }
 
     public class MenuRow

@@ -22,8 +22,8 @@ namespace ElbeRix.Flow.Client.CE2.Tests
                 var pager = Ui.Find<PagerHeaderView>(form);
                 var list = Ui.Find<CustomListBox>(form);
                 Assert.Equal("Menu 1 [1/2]", Ui.Find<Label>(pager, "nameLabel").Text);
-                Assert.Equal(new[] { "Delivery", "Receipt", "Inbox", "STOCK", "Stock count" }, list.Items.Select(Ui.RowText));
-                Assert.Equal("3 workflows", ((TwoRowListBoxItem)list.Items[2]).SmallText);
+                Assert.Equal(new[] { "Delivery", "Receipt", "Picking", "Inspection", "Inbox", "STOCK", "Stock count" }, list.Items.Select(Ui.RowText));
+                Assert.Equal("3 workflows", ((TwoRowListBoxItem)list.Items[4]).SmallText);
 
                 var next = Ui.All(pager).OfType<TextOnlyButton>().First(b => b.Text == ">");
                 Ui.Tap(next, 1, 1);

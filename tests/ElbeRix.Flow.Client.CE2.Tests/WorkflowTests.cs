@@ -1,0 +1,170 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using ElbeRix.Flow.Client.CE;
+using ElbeRix.Flow.Client.CE.Generic_Controls.ListBox;
+using ElbeRix.Flow.Client.CE2.Controller;
+using ElbeRix.Flow.Client.CE2.Controls;
+using ElbeRix.Flow.Client.CE2.Generic_Controls;
+using ElbeRix.Flow.Client.CE2.Views.Execution;
+using ElbeRix.Flow.Client.Runtime;
+using ElbeRix.Flow.Engine.Runtime.Step;
+using ElbeRix.Flow.Engine.Runtime.UI;
+using Xunit;
+
+namespace ElbeRix.Flow.Client.CE2.Tests
+{
+    public class WorkflowTests : IDisposable
+    {
+        private readonly global::FlowServer.FlowServer _server;
+        private readonly MainForm _form;
+
+        public WorkflowTests()
+        {
+            string address;
+            _server = Ui.StartServer(out address);
+            _form = Ui.LoggedIn(address, "u1");
+        }
+
+        public void Dispose()
+        {
+            _server.Stop();
+        }
+
+        private void Open(string row)
+        {
+            Ui.TapRow(Ui.Find<CustomListBox>(_form), row);
+        }
+
+        private string StepText
+        {
+            get { return string.Join("|", Ui.All(Ui.Find<UserStepPanel>(_form)).OfType<Label>().Select(l => l.Text)); }
+        }
+
+        private BarcodeTextBox Box(int index)
+        {
+            return Ui.All(Ui.Find<UserStepPanel>(_form)).OfType<BarcodeTextBox>().ElementAt(index);
+        }
+
+        private void Tap(string button)
+        {
+            Ui.Tap(Ui.All(Ui.Find<ExecutionButtonsView>(_form)).First(c => c.Name == button), 1, 1);
+        }
+
+        private void FillFirstStep()
+        {
+            Open("Delivery");
+            Box(0).Text = "abc";
+            Box(1).Text = "12.50";
+        }
+
+        [Fact]
+        public void AFinishedDeliveryPostsItsResultAndStartsTheLinkedReceipt()
+        {
+            FillFirstStep();
+            Assert.Equal("ABC", Box(0).Text);
+            Tap("_forwardButton");
+            Assert.Contains("Elbe street 12", StepText);
+            var said = Ui.ClosingModals(() => Tap("_forwardButton"));
+            Assert.Contains("The delivery is recorded; it can't be undone from here on.", said);
+            Assert.False(Ui.Find<ExecutionButtonsView>(_form).UndoEnabled);
+
+            Tap("_exitDisclusureButton");
+            var exits = Ui.Find<CustomListBox>(Ui.Find<ExitSelectorControl>(_form));
+            Assert.Equal(new[] { "Delivered", "Not delivered" }, exits.Items.Cast<ExitListItem>().Select(i => i.Exit.Text));
+            Ui.Invoke(exits, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+
+            Assert.Contains(_server.Printed, l => l.StartsWith("Result of u1") && l.Contains("<Value Name=\"name\">ABC</Value>")
+                && l.Contains("<Value Name=\"amount\">12.5</Value>") && l.Contains("<Value Name=\"kind\">Box</Value>"));
+            Assert.Equal("Confirm the receipt.", StepText.Split('|').First());
+            Tap("_forwardButton");
+            Assert.Equal("Delivery", Ui.RowText(Ui.Find<CustomListBox>(_form).Items[0]));
+        }
+
+        [Fact]
+        public void ForwardWaitsUntilTheStepIsAcceptable()
+        {
+            Open("Delivery");
+            Tap("_forwardButton");
+            Box(1).Text = "12.50";
+            Tap("_forwardButton");
+            Assert.Contains("Recipient", StepText);
+            Box(0).Text = "x";
+            Tap("_forwardButton");
+            Assert.Contains("Elbe street 12", StepText);
+        }
+
+        [Fact]
+        public void UndoReturnsToTheFirstStepWithItsValues()
+        {
+            FillFirstStep();
+            Assert.False(Ui.Find<ExecutionButtonsView>(_form).UndoEnabled);
+            Tap("_forwardButton");
+            Tap("_undoButton");
+            Assert.Equal("ABC", Box(0).Text);
+            Assert.Equal("12.5", Box(1).Text);
+        }
+
+        [Fact]
+        public void APausedJobResumesFromTheMenuWhereItStood()
+        {
+            FillFirstStep();
+            Tap("_forwardButton");
+            Tap("_pauseButton");
+            var list = Ui.Find<CustomListBox>(_form);
+            Assert.NotNull(((TwoRowListBoxItem)list.Items[0]).AccessoryImage);
+            Ui.TapRow(list, "Delivery");
+            Assert.Contains("Elbe street 12", StepText);
+            Tap("_undoButton");
+            Assert.Equal("ABC", Box(0).Text);
+        }
+
+        [Fact]
+        public void QuitDropsTheJob()
+        {
+            FillFirstStep();
+            Tap("_quitButton");
+            var list = Ui.Find<CustomListBox>(_form);
+            Assert.Null(((TwoRowListBoxItem)list.Items[0]).AccessoryImage);
+            Ui.TapRow(list, "Delivery");
+            Assert.Equal("", Box(0).Text);
+        }
+
+        [Fact]
+        public void MovingBackStopsAtACheckpointAndMachineStepsPassOn()
+        {
+            var job = new Job(XElement.Parse(@"<Workflow Id='11111111-1111-1111-1111-111111111111'>
+                <Step Id='a'><TextInput Name='t' /><Exit Target='m' /></Step>
+                <Machine Id='m' Exit='b' />
+                <Step Id='b'><Exit Target='c' /></Step>
+                <Checkpoint Id='c' Exit='d' />
+                <Step Id='d'><Exit /></Step></Workflow>"));
+            job.Start();
+            Assert.False(job.CanMoveBackOneStep());
+            job.MoveForward(job.CurrentUserStep.Exits[0]);
+            Assert.Equal(new[] { "a", "m", "b" }, job.Trail.Select(s => s.Part.Identity));
+            Assert.True(job.CanMoveBackOneStep());
+            job.MoveBackOneStep();
+            Assert.Equal("a", job.CurrentUserStep.Part.Identity);
+            job.MoveForward(job.CurrentUserStep.Exits[0]);
+            job.MoveForward(job.CurrentUserStep.Exits[0]);
+            Assert.Equal("d", job.CurrentUserStep.Part.Identity);
+            Assert.False(job.CanMoveBackOneStep());
+            Assert.False(job.CanMoveBackTo(job.Trail.OfType<UserStepInstance>().First()));
+        }
+
+        [Fact]
+        public void ThePanelIsAcceptableOnlyWhenEveryControlIs()
+        {
+            Ui.FreshSettings();
+            var text = new TextInputItem();
+            var panel = new UserStepPanel { Width = 240 };
+            panel.Bind(new InteractionItem[] { new StaticTextItem { Text = "t" }, text, new NumericInputItem { Value = 1 } }, 300, new Strings.Translations());
+            Assert.False(panel.IsAcceptable);
+            Ui.All(panel).OfType<BarcodeTextBox>().First().Text = "x";
+            Assert.True(panel.IsAcceptable);
+            Assert.Equal("x", text.Value);
+        }
+    }
+}
