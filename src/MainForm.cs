@@ -53,6 +53,7 @@ namespace ElbeRix.Flow.Client.CE2
         private readonly Dictionary<string, Job> _pausedJobs = new Dictionary<string, Job>();
         private readonly Dictionary<Job, string> _jobKeys = new Dictionary<Job, string>();
         private readonly Dictionary<Job, MoveForwardListener> _listeners = new Dictionary<Job, MoveForwardListener>();
+        private readonly Dictionary<Job, Action<Job>> _whenSubJobFinished = new Dictionary<Job, Action<Job>>();
         private Action _enterKey;
 
         /// <summary>
@@ -291,6 +292,7 @@ namespace ElbeRix.Flow.Client.CE2
             var screen = _screens.CurrentScreenOrNull;
             if (screen is JobScreen) ShowJobScreen((JobScreen)screen);
             else if (screen is InteractionItemScreen) ShowInteractionItemScreen(((InteractionItemScreen)screen).InteractionItem);
+            else if (screen is SubworkflowListScreen) ShowSubTaskScreen(((SubworkflowListScreen)screen).SubTask);
             else ShowMenuView(_menus.ElementAtOrDefault(_menuIndex));
         }
 
@@ -329,6 +331,8 @@ namespace ElbeRix.Flow.Client.CE2
             buttons.Quit += (s, e) => { _screens.Clear(); ShowCurrentScreen(); };
             panel.Completed += (s, e) => buttons.EnterKey();
             panel.InteractionItemSecondLevelOpened += (s, e) => { _screens.PushInteractionItem(e.Value); ShowCurrentScreen(); };
+            panel.VerbSubTaskOpened += (s, e) => { if (e.Value.CanRunSubTask) RunSubJob(e.Value.Workflow, subJob => { }); };
+            panel.OutputSubTaskOpened += (s, e) => { _screens.PushSubTask(e.Value); ShowCurrentScreen(); };
             _enterKey = buttons.EnterKey;
             panel.FocusFirstChild();
         }
@@ -377,6 +381,8 @@ namespace ElbeRix.Flow.Client.CE2
                 stream.Write(data, 0, data.Length);
             }));
             _screens.Pop();
+            Action<Job> whenFinished;
+            if (_whenSubJobFinished.TryGetValue(job, out whenFinished)) whenFinished(job);
             var linked = _listeners[job].LinkedWorkflowIdentity;
             if (_screens.IsEmpty && linked != null)
                 OpenWorkflow(linked, linked);
@@ -384,6 +390,44 @@ namespace ElbeRix.Flow.Client.CE2
                 ShowCurrentScreen();
             else if (!_screens.IsEmpty)
                 ShowCurrentScreen();
+        }
+
+        /// <summary>
+        /// Runs a sub-workflow as a job above the current screen, which shows again when the job
+        /// finished (after whenFinished) or was paused (which drops it).
+        /// </summary>
+        private void RunSubJob(Guid workflow, Action<Job> whenFinished)
+        {
+            var job = StartJob(workflow.ToString());
+            if (job == null) return;
+            _whenSubJobFinished[job] = whenFinished;
+            _screens.PushJob(job, true);
+            ShowCurrentScreen();
+        }
+
+        /// <summary>
+        /// The errands of an output sub-task: the "new" row runs the item-creation sub-workflow
+        /// and adds an errand with its result; a check-list errand runs its sub-workflow and is
+        /// then completed; the trash deletes a created errand.
+        /// </summary>
+        private void ShowSubTaskScreen(OutputSubTask subTask)
+        {
+            var view = new Panel { BackColor = Color.White };
+            var list = new SubtaskListPanel(ScaleFactor) { Dock = DockStyle.Fill };
+            var back = new TextOnlyButton { Dock = DockStyle.Bottom, Height = 40, Text = CeTranslationsContainer.Instance.Translations.GoBack, BackColor = Color.White };
+            view.Controls.Add(list);
+            view.Controls.Add(back);
+            ShowView(view);
+            list.Bind(subTask);
+            list.ErrandCreated += (s, e) => RunSubJob(e.Value.Workflow, job => ((ItemCreationSubTask)e.Value).CreateErrand(job.Result));
+            list.ErrandOpened += (s, e) =>
+            {
+                var checkListErrand = e.Value as CheckListSubTaskErrand;
+                if (checkListErrand != null && !checkListErrand.IsCompleted) RunSubJob(checkListErrand.Workflow, job => checkListErrand.IsCompleted = true);
+            };
+            list.ErrandDeleted += (s, e) => subTask.Errands.Remove(e.Value);
+            back.Klick += (s, e) => { _screens.Pop(); ShowCurrentScreen(); };
+            list.FocusList();
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using ElbeRix.Flow.Client.CE.Generic_Controls.ListBox;
 using System.Windows.Forms;
 using GridItem = ElbeRix.Flow.Engine.Runtime.UI.GridItem;
 using ElbeRix.Flow.Client.CE2.Settings;
@@ -62,9 +62,9 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             }
             if (item is SubTaskListItem)
             {
-                var control = new SubTaskListControl(scaleFactor) { Width = width };
+                var rowHeight = new TwoRowListBoxItem().GetHeight(scaleFactor);
+                var control = new SubTaskListControl(scaleFactor) { Width = width, Height = ((SubTaskListItem)item).SubTasks.Count * rowHeight };
                 control.Bind((SubTaskListItem)item);
-                control.Height = Math.Max(1, control.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).Sum(c => c.Height));
                 return control;
             }
             throw new NotSupportedException(item.GetType().Name);

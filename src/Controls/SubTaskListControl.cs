@@ -19,8 +19,11 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             _scaleFactor = scaleFactor;
         }
 
+        private SubTaskListItem _model;
+
         public void Bind(SubTaskListItem model)
         {
+            _model = model;
             var currentTop = 0;
             foreach (var subtask in model.SubTasks)
             {
@@ -58,7 +61,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
 
         public bool IsAcceptable
         {
-            get { return true; }
+            get { return _model.IsOutputAcceptable; }
         }
 
         public event EventHandler AcceptableChanged;

@@ -59,7 +59,7 @@ namespace ElbeRix.Flow.Client.CE.Generic_Controls.ListBox
             int height = GetHeight(scaleFactor), margin = ControlsHelper.Scale(4, scaleFactor);
             if (state != CustomListBox.ItemState.Normal)
                 g.FillRectangle(state == CustomListBox.ItemState.Pressed ? PressedBrush : SelectedBrush, left, top, width, height);
-            var textBrush = state == CustomListBox.ItemState.Pressed ? Palette.WhiteSolidBrush : enabled ? Palette.BlackSolidBrush : Palette.GraySolidBrush;
+            var textBrush = state == CustomListBox.ItemState.Pressed ? Palette.WhiteSolidBrush : enabled && Enabled ? Palette.BlackSolidBrush : Palette.GraySolidBrush;
 
             int textLeft = left + margin;
             if (Image != null)
