@@ -317,10 +317,8 @@ namespace ElbeRix.Flow.Client.CE2
 
             top.SetBackgroundColor(Color.White);
             top.BindPinnedSteps(_screens.PinnedSteps, _theme);
-            var panel = new UserStepPanel(ScaleFactor, TextScaleFactor, ThemeColor) { Width = scroller.ClientSize.Width };
-            scroller.Controls.Add(panel);
-            panel.Bind(step.Items, scroller.ClientSize.Height, translations);
-            if (panel.Height > scroller.ClientSize.Height) panel.Width -= SystemInformation.VerticalScrollBarWidth;
+            top.PinnedStepOpened += (s, e) => ShowPinnedStep(top, e.Value);
+            var panel = BindStepPanel(scroller, step.Items, ThemeColor);
             buttons.SetExits(step.Exits, translations.Next);
             buttons.UndoEnabled = job.CanMoveBackOneStep();
 
@@ -335,6 +333,38 @@ namespace ElbeRix.Flow.Client.CE2
             panel.OutputSubTaskOpened += (s, e) => { _screens.PushSubTask(e.Value); ShowCurrentScreen(); };
             _enterKey = buttons.EnterKey;
             panel.FocusFirstChild();
+        }
+
+        /// <summary>
+        /// A step panel showing the items in the scrolling panel, as wide as it is.
+        /// </summary>
+        private UserStepPanel BindStepPanel(Panel scroller, IEnumerable<InteractionItem> items, Color themeColor)
+        {
+            var panel = new UserStepPanel(ScaleFactor, TextScaleFactor, themeColor) { Width = scroller.ClientSize.Width };
+            scroller.Controls.Add(panel);
+            panel.Bind(items, scroller.ClientSize.Height, CeTranslationsContainer.Instance.Translations);
+            if (panel.Height > scroller.ClientSize.Height) panel.Width -= SystemInformation.VerticalScrollBarWidth;
+            return panel;
+        }
+
+        /// <summary>
+        /// Shows the pinned step's items in a popup under the top buttons, its arrow pointing up
+        /// at the step's button.
+        /// </summary>
+        private void ShowPinnedStep(ExecutionTopButtonsView top, PinnedStepInstance pinned)
+        {
+            using (var popup = PopupService.CreatePinnedStepPopup(top.Width, ClientSize.Height - top.Bottom))
+            {
+                popup.Location = top.PointToScreen(new Point(0, top.Height));
+                var color = ColorHelper.ParseHexColor(_theme.HexCodeForIndexOrFirstOrEmpty(pinned.BackgroundColorIndex).IfNullOrEmpty("FFFFFF"));
+                var dropped = new DroppedDownPanel(color, Color.White) { Dock = DockStyle.Fill, ArrowXPosition = top.GetPinnedArrowX(pinned) };
+                popup.Controls.Add(dropped);
+                dropped.BringToFront();
+                var content = new Panel { AutoScroll = true };
+                dropped.SetContentControl(content);
+                BindStepPanel(content, pinned.Items, color);
+                popup.ShowDialog(this);
+            }
         }
 
         private void ShowExitSelector(Panel view, ExecutionButtonsView buttons, Job job, IEnumerable<UserStepExit> exits)

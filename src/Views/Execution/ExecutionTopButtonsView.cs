@@ -155,9 +155,9 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             PinnedStepInstance[] pinnedArray = pinned.ToArray();
             List<DropDownButton> buttonList = PinnedStepButtons.ToList();
 
-            //ggf. die vorderen PinnedSteps raushauen
+            //ggf. die ältesten PinnedSteps raushauen (die Liste kommt neueste zuerst)
             if (pinnedArray.Length > buttonList.Count)
-                _pinnedSteps = pinnedArray.Skip(pinnedArray.Length - buttonList.Count).ToList();
+                _pinnedSteps = pinnedArray.Take(buttonList.Count).ToList();
             else
                 _pinnedSteps = pinnedArray.ToList();
 
