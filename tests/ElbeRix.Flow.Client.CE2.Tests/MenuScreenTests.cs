@@ -70,10 +70,13 @@ namespace ElbeRix.Flow.Client.CE2.Tests
                 Ui.Find<EnterView>(form);
                 Assert.Contains(server.Printed, l => l.StartsWith("LogInfo: Device") && l.Contains("u1 logged out"));
 
+                Assert.DoesNotContain(server.Printed, l => l.StartsWith("LogDebug"));
+                PersistentDictionary.Instance["debugEnabled"] = "True";
                 var enter = Ui.Find<EnterView>(form);
                 enter.UserId = "u2";
                 Ui.Click(Ui.Find<Button>(enter, "loginButton"));
                 Assert.Equal("Delivery", Ui.RowText(Ui.Find<CustomListBox>(form).Items[0]));
+                Assert.Contains(server.Printed, l => l.StartsWith("LogDebug: Device") && l.Contains("api/Sitting"));
             }
             finally { server.Stop(); }
         }
