@@ -17,10 +17,9 @@ namespace ElbeRix.Framework.Communication
         RemoteResponse Post(string apiMethod, Dictionary<string, string> parameters, Action<Stream> writeRequestData);
     }
 
-    /// <summary>The server's answer: its status and body.</summary>
+    /// <summary>The server's answer: its body.</summary>
     public class RemoteResponse
     {
-        public int StatusCode { get; set; }
         public byte[] Data { get; set; }
 
         public string Text
@@ -67,7 +66,7 @@ namespace ElbeRix.Framework.Extensions
             using (var data = new MemoryStream())
             {
                 stream.CopyTo(data);
-                return new RemoteResponse { StatusCode = (int)response.StatusCode, Data = data.ToArray() };
+                return new RemoteResponse { Data = data.ToArray() };
             }
         }
     }

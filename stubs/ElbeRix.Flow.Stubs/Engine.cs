@@ -16,7 +16,6 @@ namespace ElbeRix.Flow.Engine.Model
     public class WorkflowPart
     {
         public string Identity { get; set; }
-        public string Title { get; set; }
     }
 }
 
@@ -112,7 +111,6 @@ namespace ElbeRix.Flow.Client.Runtime
         }
 
         public Guid WorkflowIdentity { get { return (Guid)_definition.Attribute("Id"); } }
-        public string Title { get { return (string)_definition.Attribute("Title"); } }
         public IEnumerable<WorkflowStepInstance> Trail { get { return _trail; } }
         public bool IsFinished { get; private set; }
         public RecordTrinket Result { get; private set; }
@@ -185,7 +183,7 @@ namespace ElbeRix.Flow.Client.Runtime
                 user.Exits = step.Elements("Exit").Select(e => new UserStepExit { Text = (string)e.Attribute("Text"), Target = (string)e.Attribute("Target"), IsDefault = (bool?)e.Attribute("Default") ?? false }).ToList();
                 instance = user;
             }
-            instance.Part = new WorkflowPart { Identity = (string)step.Attribute("Id"), Title = (string)step.Attribute("Title") };
+            instance.Part = new WorkflowPart { Identity = (string)step.Attribute("Id") };
             return instance;
         }
 
