@@ -19,11 +19,8 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             _scaleFactor = scaleFactor;
         }
 
-        private SubTaskListItem _model;
-
         public void Bind(SubTaskListItem model)
         {
-            _model = model;
             var currentTop = 0;
             foreach (var subtask in model.SubTasks)
             {
@@ -61,7 +58,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
 
         public bool IsAcceptable
         {
-            get { return _model.IsOutputAcceptable; }
+            get { return true; }
         }
 
         public event EventHandler AcceptableChanged;

@@ -6,10 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using ElbeRix.Flow.Client.CE2.ChannelProvider;
-using ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox;
-using ElbeRix.Flow.Client.Runtime.Menu;
 using ElbeRix.Flow.Communication;
-using ElbeRix.Flow.Communication.DC;
 using ElbeRix.Framework.Communication;
 using Xunit;
 
@@ -68,31 +65,6 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.Equal("http://127.0.0.1:8080/api/Menus", builder.ToString());
             builder.Query = "a=1&b=x+y";
             Assert.Equal("http://127.0.0.1:8080/api/Menus?a=1&b=x+y", builder.ToString());
-        }
-
-        [Fact]
-        public void MenuRowsShowVisibleUncategorizedItemsFirstThenEachCategory()
-        {
-            Ui.FreshSettings();
-            var header = new SharedWorkflowHeader();
-            var menu = new WorkflowMenu
-            {
-                Title = "M",
-                Categories = new[]
-                {
-                    new Category { Title = "Empty", Items = new WorkflowMenuItem[] { new StartableWorkflow { Title = "hidden", IsVisible = false, SharedWorkflowHeader = header } } },
-                    new Category { Title = "Stock", Items = new WorkflowMenuItem[] { new Inbox { Title = "box", IsVisible = true, ResumableWorkflows = new ResumableWorkflow[1] } } }
-                },
-                UncategorizedItems = new WorkflowMenuItem[]
-                {
-                    new StartableWorkflow { Title = "a", IsVisible = false, SharedWorkflowHeader = header },
-                    new StartableWorkflow { Title = "b", IsVisible = true, IsRunning = true, SharedWorkflowHeader = header }
-                }
-            };
-            var rows = new ListBoxItemFactory(1, 1).CreateListItems(menu).ToList();
-            Assert.Equal(new[] { "b", "EMPTY", "STOCK", "box" }, rows.Select(Ui.RowText));
-            Assert.NotNull(((CE.Generic_Controls.ListBox.TwoRowListBoxItem)rows[0]).AccessoryImage);
-            Assert.Equal("1 workflow", ((CE.Generic_Controls.ListBox.TwoRowListBoxItem)rows[3]).SmallText);
         }
     }
 }

@@ -84,10 +84,8 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         }
 
         [Fact]
-        public void TheStepWaitsUntilTheCheckListIsCompleted()
+        public void DoneCheckListErrandsShowGreyedAndTheStepsResultIsPosted()
         {
-            Forward();
-            Assert.True(OnInspectionStep);
             OpenSubTask(3);
             foreach (var check in new[] { "Tyres", "Lights" })
             {

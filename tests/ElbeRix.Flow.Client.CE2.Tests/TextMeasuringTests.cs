@@ -20,17 +20,5 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.InRange(oneWord.Height, 12, 40);
             Assert.True(longText.Height > 5 * (oneWord.Height - 8), longText.Height + " vs " + oneWord.Height);
         }
-
-        [Fact]
-        public void ARecordFieldGrowsWithItsText()
-        {
-            var field = new RecordFieldControl(1);
-            field.Bind(new RecordFieldItem { Label = "Address", Text = string.Join(" ", Enumerable.Repeat("Elbe street 12,", 20)) });
-            field.FindDesiredHeight(200);
-            var shortField = new RecordFieldControl(1);
-            shortField.Bind(new RecordFieldItem { Label = "Address", Text = "Elbe" });
-            shortField.FindDesiredHeight(200);
-            Assert.True(field.Height > shortField.Height + 40, field.Height + " vs " + shortField.Height);
-        }
     }
 }

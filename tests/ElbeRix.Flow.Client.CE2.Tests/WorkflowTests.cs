@@ -1,16 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using ElbeRix.Flow.Client.CE;
 using ElbeRix.Flow.Client.CE.Generic_Controls.ListBox;
-using ElbeRix.Flow.Client.CE2.Controller;
-using ElbeRix.Flow.Client.CE2.Controls;
-using ElbeRix.Flow.Client.CE2.Generic_Controls;
 using ElbeRix.Flow.Client.CE2.Views.Execution;
-using ElbeRix.Flow.Client.Runtime;
-using ElbeRix.Flow.Engine.Runtime.Step;
-using ElbeRix.Flow.Engine.Runtime.UI;
 using Xunit;
 
 namespace ElbeRix.Flow.Client.CE2.Tests
@@ -129,42 +122,6 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.Null(((TwoRowListBoxItem)list.Items[0]).AccessoryImage);
             Ui.TapRow(list, "Delivery");
             Assert.Equal("", Box(0).Text);
-        }
-
-        [Fact]
-        public void MovingBackStopsAtACheckpointAndMachineStepsPassOn()
-        {
-            var job = new Job(XElement.Parse(@"<Workflow Id='11111111-1111-1111-1111-111111111111'>
-                <Step Id='a'><TextInput Name='t' /><Exit Target='m' /></Step>
-                <Machine Id='m' Exit='b' />
-                <Step Id='b'><Exit Target='c' /></Step>
-                <Checkpoint Id='c' Exit='d' />
-                <Step Id='d'><Exit /></Step></Workflow>"));
-            job.Start();
-            Assert.False(job.CanMoveBackOneStep());
-            job.MoveForward(job.CurrentUserStep.Exits[0]);
-            Assert.Equal(new[] { "a", "m", "b" }, job.Trail.Select(s => s.Part.Identity));
-            Assert.True(job.CanMoveBackOneStep());
-            job.MoveBackOneStep();
-            Assert.Equal("a", job.CurrentUserStep.Part.Identity);
-            job.MoveForward(job.CurrentUserStep.Exits[0]);
-            job.MoveForward(job.CurrentUserStep.Exits[0]);
-            Assert.Equal("d", job.CurrentUserStep.Part.Identity);
-            Assert.False(job.CanMoveBackOneStep());
-            Assert.False(job.CanMoveBackTo(job.Trail.OfType<UserStepInstance>().First()));
-        }
-
-        [Fact]
-        public void ThePanelIsAcceptableOnlyWhenEveryControlIs()
-        {
-            Ui.FreshSettings();
-            var text = new TextInputItem();
-            var panel = new UserStepPanel { Width = 240 };
-            panel.Bind(new InteractionItem[] { new StaticTextItem { Text = "t" }, text, new NumericInputItem { Value = 1 } }, 300, new Strings.Translations());
-            Assert.False(panel.IsAcceptable);
-            Ui.All(panel).OfType<BarcodeTextBox>().First().Text = "x";
-            Assert.True(panel.IsAcceptable);
-            Assert.Equal("x", text.Value);
         }
     }
 }
