@@ -84,6 +84,7 @@ namespace ElbeRix.Flow.Client.CE2
         {
             _enterKey = null;
             Controls.Clear();
+            Focus();
             view.Dock = DockStyle.Fill;
             Controls.Add(view);
         }
@@ -367,13 +368,24 @@ namespace ElbeRix.Flow.Client.CE2
             }
         }
 
+        /// <summary>
+        /// Shows the exit list over the buttons, which then takes Enter; one that is shown already
+        /// only takes the focus.
+        /// </summary>
         private void ShowExitSelector(Panel view, ExecutionButtonsView buttons, Job job, IEnumerable<UserStepExit> exits)
         {
+            var shown = view.Controls.OfType<ExitSelectorControl>().FirstOrDefault();
+            if (shown != null)
+            {
+                shown.FocusList();
+                return;
+            }
             var selector = new ExitSelectorControl { Dock = DockStyle.Bottom };
             selector.Bind(exits, ScaleFactor, buttons.ForwardButtonFont);
             selector.ExitSelected += (s, e) => { if (e.Value != null) MoveForward(job, e.Value); };
             view.Controls.Add(selector);
             view.Controls.SetChildIndex(selector, 1);
+            _enterKey = null;
             selector.FocusList();
         }
 

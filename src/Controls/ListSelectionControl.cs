@@ -83,6 +83,15 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             if (_item != null) FillList();
         }
 
+        /// <summary>
+        /// Focusing the control focuses its filter, so that typing filters and a scan selects.
+        /// </summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            _filter.Focus();
+        }
+
         public bool Focusable { get { return true; } }
         public void GainFocus() { _filter.Focus(); }
         public event EventHandler Completed;

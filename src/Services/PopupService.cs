@@ -38,8 +38,8 @@ namespace ElbeRix.Flow.Client.CE2.Services
             {
                 popup.FormBorderStyle = FormBorderStyle.FixedSingle;
                 popup.Location = new Point((Screen.PrimaryScreen.WorkingArea.Width / 2) - (popup.Width / 2), (Screen.PrimaryScreen.WorkingArea.Height / 2) - (popup.Height / 2));
-                popup.UserFormShowSettings += delegate { result = UserFormResult.Settings; popup.Dispose(); };
-                popup.UserLoggingOut += delegate { result = UserFormResult.LogOut; popup.Dispose(); };
+                popup.UserFormShowSettings += delegate { result = UserFormResult.Settings; popup.Close(); };
+                popup.UserLoggingOut += delegate { result = UserFormResult.LogOut; popup.Close(); };
                 popup.ShowDialog();
             }
             return result;

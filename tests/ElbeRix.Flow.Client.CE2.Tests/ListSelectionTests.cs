@@ -25,13 +25,14 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             try
             {
                 var form = Ui.LoggedIn(address, "u1");
+                form.Show();
                 Ui.TapRow(Ui.Find<CustomListBox>(form), "Picking");
                 var firstLevel = Ui.Find<ListFirstLevelControl>(form);
                 Assert.Equal("Article|Tap to select", Shown(firstLevel));
 
                 Ui.Tap(firstLevel, 1, 1);
                 var secondLevel = Ui.Find<MultiSelectionControl>(Ui.Find<SecondLevelPanel>(form));
-                Ui.Find<BarcodeTextBox>(secondLevel).Text = "bo";
+                Ui.Press("bo");
                 var list = Ui.Find<CustomListBox>(secondLevel);
                 Assert.Equal(new[] { "Bolt", "Bolt cutter" }, list.Items.Select(Ui.RowText));
                 Ui.TapRow(list, "Bolt");
@@ -49,6 +50,7 @@ namespace ElbeRix.Flow.Client.CE2.Tests
                 Ui.TapRow(list, "Sticker");
                 Ui.Invoke(form, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                 Assert.Equal("Extras|2 selected", Shown(Ui.Find<ListFirstLevelControl>(form)));
+                form.Close();
             }
             finally { server.Stop(); }
         }

@@ -66,17 +66,17 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             try
             {
                 var form = Ui.LoggedIn(address, "u1");
+                form.Show();
                 Ui.AnsweringModals(() => Ui.Tap(Ui.Find<ImageButton>(form), 1, 1), popup => Ui.Click(Ui.Find<Button>(popup, "btnLogout")));
                 Ui.Find<EnterView>(form);
                 Assert.Contains(server.Printed, l => l.StartsWith("LogInfo: Device") && l.Contains("u1 logged out"));
 
                 Assert.DoesNotContain(server.Printed, l => l.StartsWith("LogDebug"));
                 PersistentDictionary.Instance["debugEnabled"] = "True";
-                var enter = Ui.Find<EnterView>(form);
-                enter.UserId = "u2";
-                Ui.Click(Ui.Find<Button>(enter, "loginButton"));
+                Ui.Press("u2\r");
                 Assert.Equal("Delivery", Ui.RowText(Ui.Find<CustomListBox>(form).Items[0]));
                 Assert.Contains(server.Printed, l => l.StartsWith("LogDebug: Device") && l.Contains("api/Sitting"));
+                form.Close();
             }
             finally { server.Stop(); }
         }

@@ -24,6 +24,7 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         public void Dispose()
         {
             _server.Stop();
+            _form.Close();
         }
 
         private void OpenSubTask(int index)
@@ -86,13 +87,15 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         [Fact]
         public void DoneCheckListErrandsShowGreyedAndTheStepsResultIsPosted()
         {
+            _form.Show();
             OpenSubTask(3);
             foreach (var check in new[] { "Tyres", "Lights" })
             {
                 Ui.TapRow(Errands, check);
-                Forward();
+                Ui.Press("\r");
             }
             Assert.All(Errands.Items.Cast<TwoRowListBoxItem>(), r => Assert.False(r.Enabled));
+            Assert.Equal(2, _server.Printed.Count(l => l.Contains("77777777")));
             Ui.TapRow(Errands, "Tyres");
             Assert.NotNull(Ui.Find<SubtaskListPanel>(_form));
 

@@ -35,6 +35,22 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             foreach (var key in keys) Invoke(control, "OnKeyPress", new KeyPressEventArgs(key));
         }
 
+        /// <summary>
+        /// Sends the keys to the control that holds the keyboard focus, as the window system
+        /// does: Enter ('\r') as a key down, any other key as a typed character.
+        /// </summary>
+        public static void Press(string keys)
+        {
+            var getFocus = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("GetFocus", BindingFlags.Static | BindingFlags.NonPublic);
+            foreach (var key in keys)
+            {
+                var focused = Control.FromHandle((IntPtr)getFocus.Invoke(null, null));
+                if (focused == null) continue;
+                var message = key == '\r' ? Message.Create(focused.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero) : Message.Create(focused.Handle, 0x102, (IntPtr)key, IntPtr.Zero);
+                if (!focused.PreProcessMessage(ref message)) focused.WindowTarget.OnMessage(ref message);
+            }
+        }
+
         public static void Invoke(object target, string method, params object[] args)
         {
             target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)

@@ -23,6 +23,7 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         public void Dispose()
         {
             _server.Stop();
+            _form.Close();
         }
 
         private void Open(string row)
@@ -63,10 +64,12 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.Contains("The delivery is recorded; it can't be undone from here on.", said);
             Assert.False(Ui.Find<ExecutionButtonsView>(_form).UndoEnabled);
 
+            _form.Show();
             Tap("_exitDisclusureButton");
-            var exits = Ui.Find<CustomListBox>(Ui.Find<ExitSelectorControl>(_form));
+            Tap("_exitDisclusureButton");
+            var exits = Ui.Find<CustomListBox>(Assert.Single(Ui.All(_form).OfType<ExitSelectorControl>()));
             Assert.Equal(new[] { "Delivered", "Not delivered" }, exits.Items.Cast<ExitListItem>().Select(i => i.Exit.Text));
-            Ui.Invoke(exits, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Ui.Press("\r");
 
             Assert.Contains(_server.Printed, l => l.StartsWith("Result of u1") && l.Contains("<Value Name=\"name\">ABC</Value>")
                 && l.Contains("<Value Name=\"amount\">12.5</Value>") && l.Contains("<Value Name=\"kind\">Box</Value>"));
