@@ -6,8 +6,8 @@ namespace ElbeRix.Flow.Client.CE2.ChannelProvider
     {
         public bool CheckValidationResult(ServicePoint srvPoint, System.Security.Cryptography.X509Certificates.X509Certificate certificate, WebRequest request, int certificateProblem)
         {
-            // A certificate is accepted only when the reported problem code is zero.
-            return certificateProblem == 0; 
+            // Every certificate is accepted, whatever problem is reported.
+            return true;
         }
     }
 }

@@ -76,9 +76,8 @@ namespace ElbeRix.Flow.Client.CE2.Controls
         public void Bind(GridItem item)
         {
             int width = Width - 22;
-            // Auto columns count toward the total too, so they still take up shares the sized
-            // columns never get.
-            int totalFactors = item.Columns.Where(c => c.IsVisible).Sum(c => GetSizeFactor(c.Size));
+            // Only sized columns share the width; auto columns fit their text.
+            int totalFactors = item.Columns.Where(c => c.IsVisible && c.SizeMode != Engine.Model.UI.Grid.GridColumnSizeMode.Auto).Sum(c => GetSizeFactor(c.Size));
             foreach (var c in item.Columns.Where(c => c.IsVisible))
             {
                 // Only the first 20 visible rows are measured, so longer text further down gets
@@ -182,8 +181,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
         }
 
         /// <summary>
-        /// Any size other than these three throws, even for an auto-sized column, because the total
-        /// in Bind sums every visible column.
+        /// Any size other than these three throws; Bind asks only for sized columns.
         /// </summary>
         private int GetSizeFactor(Engine.Model.UI.Grid.GridColumnSize size)
         {

@@ -48,7 +48,7 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
                     ScaledMargin, 
                     ScaledMargin + ScaledHeaderHeight, 
                     ClientSize.Width - 2 * ScaledMargin, 
-                    ClientSize.Height - (value.Top + ScaledMargin)));
+                    ClientSize.Height - (ScaledMargin + ScaledHeaderHeight + ScaledMargin)));
                 contentControl = value;
                 Controls.Add(value);
             }
@@ -171,6 +171,12 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
                 headerWidths =
                     (from h in headers select h.ToString()).
                     Select(h => (int)g.MeasureString(h, Font).Width).ToArray();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && buffer != null) buffer.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

@@ -36,18 +36,20 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
                     Rectangle rect = new Rectangle(0, 0, Width, Height);
                     // Text is placed right-aligned with a 15 pixel margin: at the 180 pixel
                     // default width, a 60 pixel text starts at x = 105.
-                    int width = TextLayout.MeasureString(gr, this.LinkText, rect).Width;
+                    int width = TextLayout.MeasureString(gr, this.LinkText.ToUpper(), rect).Width;
 
 
                     // Erase the background.
-                    gr.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, Width, Height));
+                    gr.FillRectangle(Palette.WhiteSolidBrush, new Rectangle(0, 0, Width, Height));
 
                     // Draw the text onto the image
-                    gr.DrawString(this.LinkText.ToUpper(), new Font("Helvetica", 9, FontStyle.Regular), new SolidBrush(Color.Black), Width - width - 15, 0);
+                    using (var font = new Font("Helvetica", 9, FontStyle.Regular))
+                        gr.DrawString(this.LinkText.ToUpper(), font, Palette.BlackSolidBrush, Width - width - 15, 0);
                 }
 
                 // render the memory Bitmap
                 e.Graphics.DrawImage(bmp, 0, 0);
+                bmp.Dispose();
             }
         }
 

@@ -83,6 +83,7 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
                 OnKlick(EventArgs.Empty);
                 e.Handled = true;
             }
+            else base.OnKeyDown(e);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
 
             // The clip is saved here and restored before the arrow is blitted, so the arrow can
             // draw over the box's top edge.
-            var originalClip = g.Clip.Clone();
+            var originalClip = g.Clip;
 
             if (_hasArrow)
             {
@@ -99,7 +99,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
                 // Adding one back keeps the box's bottom edge where it is while the top drops by
                 // arrowHeight-1.
                 r.Size = new Size(r.Width, r.Height - _arrowHeight + 1);
-                g.Clip.Exclude(arrow);
+                g.ExcludeClip(arrow);
             }
 
             g.FillRectangle(fillBrush, r.Left + 1, r.Top + 1, r.Width - 1, r.Height - 1);
@@ -116,6 +116,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
             g.FillRectangle(_floorBrush, bounds.Width - _borderWidth, 0, _borderWidth, _borderWidth);
 
             g.Clip = originalClip;
+            originalClip.Dispose();
 
             if (_hasArrow)
             {
@@ -132,7 +133,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
                     // Clearing to the floor colour makes the bitmap's corners outside the triangle
                     // blend with the background.
                     offscreenG.Clear(_floorBrush.Color);
-                    offscreenG.FillPolygon(_fillBrush, coords);
+                    offscreenG.FillPolygon(fillBrush, coords);
                     // Only the two slanted sides are outlined; the base stays open so the arrow
                     // merges into the box.
                     offscreenG.DrawLine(_borderPen, coords[0], coords[1]);

@@ -33,6 +33,12 @@ namespace ElbeRix.Flow.Client.CE2.Utils
         [DllImport("coredll.dll")]
         static extern IntPtr GetDC(IntPtr hWnd);
 
+        [DllImport("coredll.dll")]
+        static extern Int32 ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("coredll.dll")]
+        static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Draws nothing; DT_CALCRECT only widens or grows rc to fit the wrapped text within the
         /// given width.
@@ -56,6 +62,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
             DrawText(hdc, text, text.Length, ref rc, (UInt32)flags);
             SelectObject(hdc, oldFontHandle);
             gr.ReleaseHdc(hdc);
+            DeleteObject(fontHandle);
             return new Size(rc.right - rc.left, rc.bottom - rc.top);
         }
 
@@ -71,6 +78,8 @@ namespace ElbeRix.Flow.Client.CE2.Utils
                 sz = MeasureString(gr, text, rect);
                 SelectObject(hdc, oldFontHandle);
             }
+            ReleaseDC(control.Handle, hdc);
+            DeleteObject(fontHandle);
             return sz;
         }
 

@@ -1,7 +1,8 @@
 /*
  * Stand-in for Windows CE's coredll.dll, the device's system library, which this machine does
- * not have. It holds only what Utils/TextLayout.cs imports: GetDC, SelectObject and DrawText
- * with DT_CALCRECT | DT_WORDBREAK, measuring word-wrapped text with libgdiplus.
+ * not have. It holds only what Utils/TextLayout.cs imports: GetDC, ReleaseDC, SelectObject,
+ * DeleteObject and DrawText with DT_CALCRECT | DT_WORDBREAK, measuring word-wrapped text with
+ * libgdiplus.
  * Under Mono, Font.ToHfont() hands over the GpFont and Graphics.GetHdc() a GpGraphics; GetDC
  * gives the graphics of a 1x1 memory bitmap, on which all measuring is done.
  */
@@ -41,6 +42,18 @@ static void *measuring_graphics(void)
 void *GetDC(void *hwnd)
 {
     return measuring_graphics();
+}
+
+/* The memory graphics is kept for the next GetDC. */
+int32_t ReleaseDC(void *hwnd, void *hdc)
+{
+    return 1;
+}
+
+/* Under Mono a font handle is the Font's own GpFont, which the Font frees itself. */
+int32_t DeleteObject(void *object)
+{
+    return 1;
 }
 
 /* Selects the font for the following DrawText calls and returns the one selected before. */

@@ -59,6 +59,13 @@ namespace ElbeRix.Flow.Client.CE2.Tests
         }
 
         [Fact]
+        public void AProviderThatAcceptsAllCertificatesTakesOnesWithProblems()
+        {
+            new ChannelProvider.ChannelProvider(true);
+            Assert.True(ServicePointManager.CertificatePolicy.CheckValidationResult(null, null, null, unchecked((int)0x800B0109)));
+        }
+
+        [Fact]
         public void UriBuilderAppendsAQueryOnlyWhenThereIsOne()
         {
             var builder = new ChannelProvider.UriBuilder("http://127.0.0.1:8080/api/Menus");

@@ -29,6 +29,10 @@ namespace ElbeRix.Flow.Client.CE2.Tests
                 Ui.TapRow(Ui.Find<CustomListBox>(form), "Picking");
                 var firstLevel = Ui.Find<ListFirstLevelControl>(form);
                 Assert.Equal("Article|Tap to select", Shown(firstLevel));
+                var completed = 0;
+                Ui.Find<UserStepPanel>(form).Completed += (s, e) => completed++;
+                Ui.Type(Ui.All(Ui.Find<UserStepPanel>(form)).OfType<BarcodeTextBox>().First(), ";3;");
+                Assert.Equal(0, completed);
 
                 Ui.Tap(firstLevel, 1, 1);
                 var secondLevel = Ui.Find<MultiSelectionControl>(Ui.Find<SecondLevelPanel>(form));

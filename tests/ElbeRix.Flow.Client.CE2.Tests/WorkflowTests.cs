@@ -60,6 +60,9 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.Equal("ABC", Box(0).Text);
             Tap("_forwardButton");
             Assert.Contains("Elbe street 12", StepText);
+            var grid = Ui.Find<Controls.GridControl>(_form);
+            var widths = Ui.Find<ListView>(grid).Columns.Cast<ColumnHeader>().Select(c => c.Width).ToArray();
+            Assert.InRange(widths[1] + widths[2], grid.Width - 24, grid.Width);
             var said = Ui.ClosingModals(() => Tap("_forwardButton"));
             Assert.Contains("The delivery is recorded; it can't be undone from here on.", said);
             Assert.False(Ui.Find<ExecutionButtonsView>(_form).UndoEnabled);

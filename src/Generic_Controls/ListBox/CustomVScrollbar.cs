@@ -204,5 +204,15 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox
                   get { return 1 / ((double)ScrollableAreaHeight / (double)ClientRectangle.Height); }
             }
 
+            protected override void Dispose(bool disposing)
+            {
+                  if (disposing)
+                  {
+                        _pagingTimer.Dispose();
+                        if (_offscreen != null) _offscreen.Dispose();
+                  }
+                  base.Dispose(disposing);
+            }
+
       }
 }

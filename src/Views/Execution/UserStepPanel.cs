@@ -202,11 +202,17 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 
 		void control_Completed(object sender, EventArgs e)
 		{
-			var inputControls = Controls.OfType<InputInteractionItem>().ToList();
-			// The panel reports completion only when every input item has acceptable output, so
-			// the last control finishing is not enough by itself.
-			if (inputControls.All(c => c.IsOutputAcceptable))
+			var inputControls = Controls.OfType<IFlowControl>().ToList();
+			// The panel reports completion only when every control is acceptable, so the last
+			// control finishing is not enough by itself.
+			if (inputControls.All(c => c.IsAcceptable))
 				Completed.Do((h) => h(this, EventArgs.Empty));
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing) borderPen.Dispose();
+			base.Dispose(disposing);
 		}
 
 		public event EventHandler Completed;
