@@ -39,7 +39,7 @@ namespace ElbeRix.Flow.Client.CE2.ChannelProvider
                   {
                         // Only values are URL-encoded, keys go in as they are; e.g. a=1, b="x y"
                         // gives a=1&b=x+y or a=1&b=x%20y depending on the encoder.
-                        string queryString = qsParams.Select(p => p.Key + "=" + System.Web.CEHttpUtility.UrlEncode(p.Value)).Aggregate((sum, next) => sum + "&" + next);
+                        string queryString = qsParams.Select(p => p.Key + "=" + System.Web.HttpUtility.UrlEncode(p.Value)).Aggregate((sum, next) => sum + "&" + next);
                         b.Query = queryString;
                   }
                   HttpWebRequest req = (HttpWebRequest)WebRequest.Create(b.ToString());

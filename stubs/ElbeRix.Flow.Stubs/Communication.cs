@@ -84,17 +84,6 @@ namespace ElbeRix.Flow.Communication
     }
 }
 
-namespace System.Web
-{
-    public static class CEHttpUtility
-    {
-        public static string UrlEncode(string value)
-        {
-            return HttpUtility.UrlEncode(value);
-        }
-    }
-}
-
 namespace ElbeRix.Common.Log
 {
     public interface INcLogger
