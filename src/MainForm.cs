@@ -276,7 +276,7 @@ namespace ElbeRix.Flow.Client.CE2
             if (!Call("api/Workflow", () => definition = XElement.Parse(_channel.Get("api/Workflow", parameters).Text))) return null;
             var job = new Job(definition);
             var listener = new MoveForwardListener();
-            listener.OnCheckpointOccured += (s, e) => MessageBox.Show(e.CheckpoinText, e.CheckpointTitle);
+            listener.OnCheckpointOccured += (s, e) => MessageBox.Show(e.CheckpointText, e.CheckpointTitle);
             listener.OnMachineStepEntered += (s, e) => Cursor.Current = Cursors.WaitCursor;
             listener.OnMachineStepExited += (s, e) => Cursor.Current = Cursors.Default;
             _listeners[job] = listener;

@@ -16,7 +16,7 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
         private CE.IListBoxItem _item;
         private float _scaleFactor;
 
-        private BarcodeRecognizer _barcodeRecoginizer;
+        private BarcodeRecognizer _barcodeRecognizer;
 
         /// <summary>
         /// Call before use: OnKeyPress relies on the recognizer created here. Calling again
@@ -26,8 +26,8 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
         {
             _item = item;
             _scaleFactor = scaleFactor;
-            _barcodeRecoginizer = new BarcodeRecognizer();
-            _barcodeRecoginizer.BarcodeScanned +=
+            _barcodeRecognizer = new BarcodeRecognizer();
+            _barcodeRecognizer.BarcodeScanned +=
                 ((s, e) => OnBarcodeScanned(e));
             Height = item.GetHeight(scaleFactor);
             Invalidate();
@@ -71,7 +71,7 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls
         {
             // Every typed character goes to the recognizer, which raises BarcodeScanned when it
             // sees a complete scan.
-            _barcodeRecoginizer.KeyPress(e);
+            _barcodeRecognizer.KeyPress(e);
             base.OnKeyPress(e);
         }
 

@@ -7,7 +7,7 @@ namespace ElbeRix.Flow.Client.CE2.Listeners
     /// </summary>
     public class CheckpointOccuredEventArgs:EventArgs
     {
-        public string CheckpoinText { get; set; }
+        public string CheckpointText { get; set; }
 
         public string CheckpointTitle { get; set; }
     }

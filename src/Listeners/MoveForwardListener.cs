@@ -17,7 +17,7 @@ namespace ElbeRix.Flow.Client.CE2.Listeners
         public event EventHandler OnBacktrackOccured;
                 private readonly List<PinnedStepInstance> pinnedSteps = new List<PinnedStepInstance>();
 
-        public IEnumerable<PinnedStepInstance> PinnnedSteps
+        public IEnumerable<PinnedStepInstance> PinnedSteps
         {
             get { return pinnedSteps; }
             private set { }
@@ -38,7 +38,7 @@ namespace ElbeRix.Flow.Client.CE2.Listeners
                 var checkpointInstance = stepInstance.AsCheckpoint();
                 if (this.OnCheckpointOccured != null)
                 {
-                    this.OnCheckpointOccured(this, new CheckpointOccuredEventArgs() { CheckpoinText = checkpointInstance.Text, CheckpointTitle = checkpointInstance.Title });
+                    this.OnCheckpointOccured(this, new CheckpointOccuredEventArgs() { CheckpointText = checkpointInstance.Text, CheckpointTitle = checkpointInstance.Title });
                 }
             }
             else if (stepInstance.IsPinned())

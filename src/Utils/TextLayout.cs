@@ -114,7 +114,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
         /// line breaks and word wrapping are not counted; width must exceed 2 or the division
         /// fails.
         /// </summary>
-        public static int MeasuereTextHeight(Font font, string text, int width) {
+        public static int MeasureTextHeight(Font font, string text, int width) {
 
             int stringHeight = 0;
             // A 1x1 bitmap only supplies a Graphics to measure with; nothing is drawn.

@@ -68,8 +68,8 @@ namespace ElbeRix.Flow.Client.CE2.Tests
             Assert.False(Ui.Find<ExecutionButtonsView>(_form).UndoEnabled);
 
             _form.Show();
-            Tap("_exitDisclusureButton");
-            Tap("_exitDisclusureButton");
+            Tap("_exitDisclosureButton");
+            Tap("_exitDisclosureButton");
             var exits = Ui.Find<CustomListBox>(Assert.Single(Ui.All(_form).OfType<ExitSelectorControl>()));
             Assert.Equal(new[] { "Delivered", "Not delivered" }, exits.Items.Cast<ExitListItem>().Select(i => i.Exit.Text));
             Ui.Press("\r");

@@ -18,7 +18,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
         private ElbeRix.Flow.Client.CE.ImageButton _pauseButton;
         private ElbeRix.Flow.Client.CE.ImageButton _quitButton;
         private ElbeRix.Flow.Client.CE2.Generic_Controls.TextOnlyButton _forwardButton;
-        private ElbeRix.Flow.Client.CE.ImageButton _exitDisclusureButton;
+        private ElbeRix.Flow.Client.CE.ImageButton _exitDisclosureButton;
         private ElbeRix.Flow.Client.CE.ImageButton _undoButton;
         private System.ComponentModel.IContainer components = null;
 
@@ -30,13 +30,13 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 
             _pauseButton.Image = Images.icon_back;
             _quitButton.Image = Images.icon_exit;
-            _exitDisclusureButton.Image = Images.dots;
+            _exitDisclosureButton.Image = Images.dots;
             _undoButton.Image = Images.icon_undo;
 
             _pauseButton.Klick += PauseButton_Klick;
             _quitButton.Klick += QuitButton_Klick;
             _forwardButton.Klick += ForwardButton_Klick;
-            _exitDisclusureButton.Klick += ExitDisclusureButton_Klick;
+            _exitDisclosureButton.Klick += ExitDisclosureButton_Klick;
             _undoButton.Klick += UndoButton_Klick;
         }
 
@@ -54,7 +54,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             this._quitButton = new ElbeRix.Flow.Client.CE.ImageButton();
             this._pauseButton = new ElbeRix.Flow.Client.CE.ImageButton();
             this._forwardButton = new ElbeRix.Flow.Client.CE2.Generic_Controls.TextOnlyButton();
-            this._exitDisclusureButton = new ElbeRix.Flow.Client.CE.ImageButton();
+            this._exitDisclosureButton = new ElbeRix.Flow.Client.CE.ImageButton();
             this._undoButton = new ElbeRix.Flow.Client.CE.ImageButton();
             this.SuspendLayout();
             // 
@@ -90,15 +90,15 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             this._forwardButton.Text = "Options";
             this._forwardButton.TextAlignment = StringAlignment.Far;
             // 
-            // _exitDisclusureButton
+            // _exitDisclosureButton
             // 
-            this._exitDisclusureButton.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Right)));
-            this._exitDisclusureButton.BackColor = Color.White;
-            this._exitDisclusureButton.Location = new Point(189, 4);
-            this._exitDisclusureButton.Name = "_exitDisclusureButton";
-            this._exitDisclusureButton.Size = new Size(46, 39);
-            this._exitDisclusureButton.TabIndex = 3;
-            this._exitDisclusureButton.Text = "imageButton1";
+            this._exitDisclosureButton.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Right)));
+            this._exitDisclosureButton.BackColor = Color.White;
+            this._exitDisclosureButton.Location = new Point(189, 4);
+            this._exitDisclosureButton.Name = "_exitDisclosureButton";
+            this._exitDisclosureButton.Size = new Size(46, 39);
+            this._exitDisclosureButton.TabIndex = 3;
+            this._exitDisclosureButton.Text = "imageButton1";
             // 
             // _undoButton
             // 
@@ -115,7 +115,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.BackColor = Color.White;
             this.Controls.Add(this._undoButton);
-            this.Controls.Add(this._exitDisclusureButton);
+            this.Controls.Add(this._exitDisclosureButton);
             this.Controls.Add(this._forwardButton);
             this.Controls.Add(this._quitButton);
             this.Controls.Add(this._pauseButton);
@@ -200,14 +200,14 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 
             if (_exits.Count() == 1)
             {
-                _exitDisclusureButton.Visible = false;
+                _exitDisclosureButton.Visible = false;
                 _forwardButton.Visible = true;
                 _forwardButton.Text = string.IsNullOrEmpty(_exits.First().Text) ? defaultText : _exits.First().Text;
             }
             else
             {
                 _forwardButton.Visible = false;
-                _exitDisclusureButton.Visible = _exits.Any();
+                _exitDisclosureButton.Visible = _exits.Any();
             }
         }
 
@@ -230,7 +230,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             Forward.Do(h => h(this, new ValueEventArgs<ElbeRix.Flow.Engine.Runtime.Step.UserStepExit>(_exits.First())));
         }
 
-        private void ExitDisclusureButton_Klick(object sender, EventArgs e)
+        private void ExitDisclosureButton_Klick(object sender, EventArgs e)
         {
             ShowExits.Do(h => h(this, new ValueEventArgs<IEnumerable<ElbeRix.Flow.Engine.Runtime.Step.UserStepExit>>(_exits)));
         }
