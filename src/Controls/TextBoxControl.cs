@@ -26,18 +26,18 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             textBox.Text = string.Empty;
 
             // Any edit can change IsAcceptable, so listeners are told after every change.
-            textBox.TextChanged += (b, c) => { OnAcceptableChanged(); };
+            textBox.TextChanged += (s, e) => { OnAcceptableChanged(); };
 
             textBox.BarcodeScanned += new BarcodeScannedEventHandler(textBox_BarcodeScanned);           
 
             // Both fonts keep their name and style and only their size is multiplied; for example
             // a 10pt font with factor 1.5 becomes 15pt.
-            float textBoxScaleFactor = textBox.Font.Size * textScaleFactor;
-            float labelScaleFactor = label.Font.Size * textScaleFactor;
+            float textBoxNewFontSize = textBox.Font.Size * textScaleFactor;
+            float labelNewFontSize = label.Font.Size * textScaleFactor;
 
             
-            textBox.Font = new Font(textBox.Font.Name, textBoxScaleFactor, textBox.Font.Style);
-            label.Font = new Font(label.Font.Name, labelScaleFactor, label.Font.Style);
+            textBox.Font = new Font(textBox.Font.Name, textBoxNewFontSize, textBox.Font.Style);
+            label.Font = new Font(label.Font.Name, labelNewFontSize, label.Font.Style);
         }
 
         protected override void Dispose(bool disposing)
@@ -123,7 +123,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             if (model.PasswordMask) textBox.PasswordChar = '*';
             if (model.ForceUppercase) textBox.Text = textBox.Text.ToUpper();
             // Bind adds a new handler each call, so binding twice updates both models.
-            textBox.TextChanged += (b, c) =>
+            textBox.TextChanged += (s, e) =>
             {
                 if (model.ForceUppercase)
                 {

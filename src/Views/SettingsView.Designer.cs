@@ -11,7 +11,7 @@ namespace ElbeRix.Flow.Client.CE2.Views
         private Panel panelButtons;
         private Button saveButton;
         private Button backButton;
-        private TabPage tabPage2;
+        private TabPage ScanTab;
         private CheckBox cbExactMatch;
         private CheckBox cbSmall;
         private CheckBox cbmatchLarge;
@@ -50,7 +50,7 @@ namespace ElbeRix.Flow.Client.CE2.Views
             this.panelButtons = new System.Windows.Forms.Panel();
             this.saveButton = new System.Windows.Forms.Button();
             this.backButton = new System.Windows.Forms.Button();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.ScanTab = new System.Windows.Forms.TabPage();
             this.cbExactMatch = new System.Windows.Forms.CheckBox();
             this.cbSmall = new System.Windows.Forms.CheckBox();
             this.cbmatchLarge = new System.Windows.Forms.CheckBox();
@@ -60,10 +60,10 @@ namespace ElbeRix.Flow.Client.CE2.Views
             this.tbAddress = new System.Windows.Forms.TextBox();
             this.tabControl = new System.Windows.Forms.TabControl();
             System.Windows.Forms.Label lblTitlePrefixSuffix = new System.Windows.Forms.Label();
-            System.Windows.Forms.Label label10 = new System.Windows.Forms.Label();
-            System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label lblTitleAddress = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label lblTitleFontsFactor = new System.Windows.Forms.Label();
             this.panelButtons.SuspendLayout();
-            this.tabPage2.SuspendLayout();
+            this.ScanTab.SuspendLayout();
             this.BasicTab.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.SuspendLayout();
@@ -77,17 +77,17 @@ namespace ElbeRix.Flow.Client.CE2.Views
             // 
             // label1 - Address
             // 
-            label10.Location = new System.Drawing.Point(3, 11);
-            label10.Name = "label1";
-            label10.Size = new System.Drawing.Size(57, 15);
-            label10.Text = "Address";
+            lblTitleAddress.Location = new System.Drawing.Point(3, 11);
+            lblTitleAddress.Name = "label1";
+            lblTitleAddress.Size = new System.Drawing.Size(57, 15);
+            lblTitleAddress.Text = "Address";
             // 
             // label2 - Fonts factor
             // 
-            label1.Location = new System.Drawing.Point(3, 38);
-            label1.Name = "label2";
-            label1.Size = new System.Drawing.Size(80, 18);
-            label1.Text = "Fonts factor";
+            lblTitleFontsFactor.Location = new System.Drawing.Point(3, 38);
+            lblTitleFontsFactor.Name = "label2";
+            lblTitleFontsFactor.Size = new System.Drawing.Size(80, 18);
+            lblTitleFontsFactor.Text = "Fonts factor";
             // 
             // panelButtons
             // 
@@ -119,17 +119,17 @@ namespace ElbeRix.Flow.Client.CE2.Views
             this.backButton.Text = "Back";
             this.backButton.Click += new System.EventHandler(backButton_Click);
             // 
-            // tabPage2
+            // ScanTab
             // 
-            this.tabPage2.Controls.Add(this.cbExactMatch);
-            this.tabPage2.Controls.Add(this.cbSmall);
-            this.tabPage2.Controls.Add(this.cbmatchLarge);
-            this.tabPage2.Controls.Add(this.tbPrefix);
-            this.tabPage2.Controls.Add(lblTitlePrefixSuffix);
-            this.tabPage2.Location = new System.Drawing.Point(4, 25);
-            this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Size = new System.Drawing.Size(251, 170);
-            this.tabPage2.Text = "Scan";
+            this.ScanTab.Controls.Add(this.cbExactMatch);
+            this.ScanTab.Controls.Add(this.cbSmall);
+            this.ScanTab.Controls.Add(this.cbmatchLarge);
+            this.ScanTab.Controls.Add(this.tbPrefix);
+            this.ScanTab.Controls.Add(lblTitlePrefixSuffix);
+            this.ScanTab.Location = new System.Drawing.Point(4, 25);
+            this.ScanTab.Name = "ScanTab";
+            this.ScanTab.Size = new System.Drawing.Size(251, 170);
+            this.ScanTab.Text = "Scan";
             // 
             // cbExactMatch
             // 
@@ -171,8 +171,8 @@ namespace ElbeRix.Flow.Client.CE2.Views
             // 
             this.BasicTab.Controls.Add(this.upDownFontFactor);
             this.BasicTab.Controls.Add(this.tbAddress);
-            this.BasicTab.Controls.Add(label1);
-            this.BasicTab.Controls.Add(label10);
+            this.BasicTab.Controls.Add(lblTitleFontsFactor);
+            this.BasicTab.Controls.Add(lblTitleAddress);
             this.BasicTab.Location = new System.Drawing.Point(4, 25);
             this.BasicTab.Name = "BasicTab";
             this.BasicTab.Size = new System.Drawing.Size(251, 170);
@@ -219,7 +219,7 @@ namespace ElbeRix.Flow.Client.CE2.Views
             // tabControl
             // 
             this.tabControl.Controls.Add(this.BasicTab);
-            this.tabControl.Controls.Add(this.tabPage2);
+            this.tabControl.Controls.Add(this.ScanTab);
             this.tabControl.Dock = System.Windows.Forms.DockStyle.Top;
             this.tabControl.Location = new System.Drawing.Point(0, 0);
             this.tabControl.Name = "tabControl";
@@ -236,7 +236,7 @@ namespace ElbeRix.Flow.Client.CE2.Views
             this.Name = "SettingsView";
             this.Size = new System.Drawing.Size(259, 275);
             this.panelButtons.ResumeLayout(false);
-            this.tabPage2.ResumeLayout(false);
+            this.ScanTab.ResumeLayout(false);
             this.BasicTab.ResumeLayout(false);
             this.tabControl.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -15,8 +15,8 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox
             private static readonly Brush _handleBrushActive = new SolidBrush(Color.DarkBlue);
             private static readonly Pen _borderPen = new Pen(Color.Black);
 
-            private int _value;
-            private int _maximum;
+            private int _scrollTop;
+            private int _scrollableAreaHeight;
             private Bitmap _offscreen = null;
             private bool _isDragging = false;
             private bool _isPaging = false;
@@ -33,12 +33,12 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox
 
             public int ScrollTop
             {
-                  get { return _value; }
+                  get { return _scrollTop; }
                   set
                   {
                         // The value is stored without clamping; callers inside this class clamp to
                         // 0..MaximumScrollTop.
-                        _value = value;
+                        _scrollTop = value;
 
                         Invalidate();
                         OnScrollTopChanged(this, new EventArgs());
@@ -49,10 +49,10 @@ namespace ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox
 
             public int ScrollableAreaHeight
             {
-                  get { return _maximum; }
+                  get { return _scrollableAreaHeight; }
                   set
                   {
-                        _maximum = value;
+                        _scrollableAreaHeight = value;
                         Invalidate();
                   }
             }

@@ -106,11 +106,11 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 					}
 				} else if (twoLevelControlCount == 0 && controls.Any(WantsFullHeight))
 				{
-					var nonFixedHeight = controls.Where((c) => !WantsFullHeight(c)).Sum((c) => c.Height);
-					var fixedHeight = maxHeight - nonFixedHeight;
+					var nonFlexibleControlsHeight = controls.Where((c) => !WantsFullHeight(c)).Sum((c) => c.Height);
+					var flexibleHeight = maxHeight - nonFlexibleControlsHeight;
 					// Leftover height is split evenly by integer division, so up to count minus
 					// one pixels of remainder go unused.
-					var flexibleHeightControlHeight = fixedHeight / controls.Count(WantsFullHeight);
+					var flexibleHeightControlHeight = flexibleHeight / controls.Count(WantsFullHeight);
 					foreach (var flexibleHeightControl in controls.Where(WantsFullHeight))
 					{
 						flexibleHeightControl.Height = flexibleHeightControlHeight;
@@ -181,7 +181,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 					};
 				}
 
-				control.AcceptableChanged += (b, c) =>
+				control.AcceptableChanged += (s, e) =>
 				{
 					AcceptableChanged.Do((h) => h(this, EventArgs.Empty));
 				};
@@ -193,7 +193,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 					var nextFocusable = allControlsList.Skip(controlIndex + 1).FirstOrDefault((c) => c.Focusable);
 					
 					if (nextFocusable != null)
-						control.Completed += (b, c) => nextFocusable.GainFocus();
+						control.Completed += (s, e) => nextFocusable.GainFocus();
 					else
 						control.Completed += control_Completed;
 				}

@@ -9,15 +9,15 @@ namespace ElbeRix.Flow.Client.CE2.Views.Popups
     {
         public static DialogResult Show(FlowClientUserMessageException fex)
         {
-            using (var uMefForm = new UserMessageExceptionFrom())
+            using (var userMessageForm = new UserMessageExceptionFrom())
             {
-                uMefForm.Bind(fex);
+                userMessageForm.Bind(fex);
                 // The popup is centred on the screen's working area, so with a 240 wide area and
                 // an 80 wide form, Left is 120 - 40 = 80.
-                uMefForm.Location = new Point(
-                    (Screen.PrimaryScreen.WorkingArea.Width / 2) - (uMefForm.Width/2),
-                    (Screen.PrimaryScreen.WorkingArea.Height / 2) - (uMefForm.Height / 2));
-                uMefForm.ShowDialog();
+                userMessageForm.Location = new Point(
+                    (Screen.PrimaryScreen.WorkingArea.Width / 2) - (userMessageForm.Width/2),
+                    (Screen.PrimaryScreen.WorkingArea.Height / 2) - (userMessageForm.Height / 2));
+                userMessageForm.ShowDialog();
                 
             };
 

@@ -15,23 +15,23 @@ namespace ElbeRix.Flow.Client.CE2.Views.Popups
         {
             // Null until a handler subscribes; handlers get null, not EventArgs.Empty, as event
             // data.
-            if (ed != null)
-                ed(this, null);
+            if (onHoldFormRefresh != null)
+                onHoldFormRefresh(this, null);
         }
 
-        EventHandler ed;
+        EventHandler onHoldFormRefresh;
         public event EventHandler OnHoldFormRefresh
         {
             // Synchronized locks the form instance, so concurrent subscriptions are not lost.
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                ed += value;
+                onHoldFormRefresh += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                ed -= value;
+                onHoldFormRefresh -= value;
             }
         }
 
