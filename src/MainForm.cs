@@ -228,7 +228,7 @@ namespace ElbeRix.Flow.Client.CE2
             if (menu == null) return;
             foreach (var startable in menu.UncategorizedItems.Concat(menu.Categories.SelectMany(c => c.Items)).OfType<StartableWorkflow>())
                 startable.IsRunning = _pausedJobs.ContainsKey(startable.SharedWorkflowHeader.Identity);
-            list.Items.AddRange(new ListBoxItemFactory(ScaleFactor, TextScaleFactor).CreateListItems((WorkflowMenu)_pager.SelectedHeader));
+            list.Items.AddRange(new ListBoxItemFactory(ScaleFactor, TextScaleFactor).CreateListItems(menu));
         }
 
         private void OpenMenuItem(CustomListBox list, object tag)

@@ -105,7 +105,6 @@ namespace ElbeRix.Flow.Client.CE2.ChannelProvider
                   // test if transport error is a temporary of permanent failure
                   if (ex is System.Net.Sockets.SocketException)
                   {
-                        var sockEx = ex as System.Net.Sockets.SocketException;
                         throw new Flow.Communication.TransportException(ex) { IsPossiblyTemporary = true };
                   }
                   if (ex is IOException)

@@ -48,32 +48,27 @@ namespace ElbeRix.Flow.Client.CE2.DependencyInjection
 
         public void LogInfo(string message)
         {
-            var url = "{0}/api/ClientLog/LogInfo";
-            Log(url, message, null);
+            Log("{0}/api/ClientLog/LogInfo", message, null);
         }
 
         public void LogError(string message)
         {
-            var url = "{0}/api/ClientLog/LogError";
-            Log(url, message, null);
+            Log("{0}/api/ClientLog/LogError", message, null);
         }
 
         public void LogError(string message, Exception exception)
         {
-            var url = "{0}/api/ClientLog/LogError";
-            Log(url, message, exception);
+            Log("{0}/api/ClientLog/LogError", message, exception);
         }
 
         public void LogDebug(string message)
         {
-            var url = "{0}/api/ClientLog/LogDebug";
-            Log(url, message, null);
+            Log("{0}/api/ClientLog/LogDebug", message, null);
         }
 
         public void LogDebug(string message, Exception exception)
         {
-            var url = "{0}/api/ClientLog/LogDebug";
-            Log(url, message, exception);
+            Log("{0}/api/ClientLog/LogDebug", message, exception);
         }
     }
 }

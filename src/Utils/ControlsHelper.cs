@@ -86,7 +86,6 @@ namespace ElbeRix.Flow.Client.CE2.Utils
         /// </summary>
         public static Decimal? DecimalCultureParse(string s)
         {
-            var groupSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
             var decimalSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
             //If the parameter contains both decimal separators, something is strange, and we throw an exception
@@ -103,8 +102,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
             else if (decimalSeparator == ",")
                 s = s.Replace('.', ',');
 
-            var decimalStringRepresentation = Util.TryParseToDecimal(s);
-            return decimalStringRepresentation;
+            return Util.TryParseToDecimal(s);
 
         }
 
@@ -115,7 +113,6 @@ namespace ElbeRix.Flow.Client.CE2.Utils
         /// </summary>
         public static bool IsValidDecimal(string s)
         {
-            var groupSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
             var decimalSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             
             //Disallow a decimal string to start with a decimal seperator

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 
 namespace ElbeRix.Flow.Client.CE2.Utils
@@ -86,8 +85,8 @@ namespace ElbeRix.Flow.Client.CE2.Utils
         {
             var r = new Rectangle(bounds.Left, bounds.Top, bounds.Width - _borderWidth - 1, bounds.Height - _borderWidth - 1);
             // _arrowWidth / 2 is integer division (11/2 = 5), so the arrow spans arrowX-5 to
-            // arrowX+5; the Floor call does not change it.
-            var arrow = new Rectangle(arrowX - (int)Math.Floor((double)(_arrowWidth / 2)), 0, _arrowWidth, _arrowHeight);
+            // arrowX+5.
+            var arrow = new Rectangle(arrowX - _arrowWidth / 2, 0, _arrowWidth, _arrowHeight);
 
             // The clip is saved here and restored before the arrow is blitted, so the arrow can
             // draw over the box's top edge.
@@ -123,7 +122,7 @@ namespace ElbeRix.Flow.Client.CE2.Utils
                 var coords = new[]
                 {
                     new Point(0, _arrowHeight),
-                    new Point((int) Math.Ceiling((double) (_arrowWidth/2)), 0),
+                    new Point(_arrowWidth / 2, 0),
                     new Point(_arrowWidth, _arrowHeight),
                     new Point(0, _arrowHeight),
                 };

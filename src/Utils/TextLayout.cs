@@ -51,7 +51,6 @@ namespace ElbeRix.Flow.Client.CE2.Utils
             rc.bottom = rect.Bottom;
             // rc.top is never assigned and stays 0, so the returned height is rect's
             // bottom-relative extent from 0.
-            rc.right = rect.Right;
 
             IntPtr fontHandle = font.ToHfont();
             IntPtr hdc = gr.GetHdc();

@@ -24,7 +24,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution {
             // visible without scrolling.
             Height = exits.Count()*ExitListItem.GetRowHeight(scaleFactor);
             _list = new CustomListBox(scaleFactor, false) {Dock = System.Windows.Forms.DockStyle.Fill};
-            _list.Items.AddRange(exits.Select(e => new ExitListItem(e, itemFont)).Cast<IListBoxItem>().ToArray());
+            _list.Items.AddRange(exits.Select(e => new ExitListItem(e, itemFont)).ToArray());
             _list.ItemOpened += List_ItemOpened;
             Controls.Add(_list);
         }

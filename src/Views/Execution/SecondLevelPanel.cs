@@ -20,7 +20,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
             public void Bind(InteractionItem item, float scaleFactor, Translations translations )
             {
                   int width = Width - 2;
-                  Control control = InteractionControlFactory.CreateSecondLevelInteractionControl(item, scaleFactor, 1.0f, width, translations, false).Position(1, 1, Width-2, Height-2).AnchorAll(); ;
+                  Control control = InteractionControlFactory.CreateSecondLevelInteractionControl(item, scaleFactor, 1.0f, width, translations, false).Position(1, 1, Width-2, Height-2).AnchorAll();
                   // Completion of the inner control is re-raised as this panel's Completed event.
                   Controls.Add(control);
                   (control as IFlowControl).Completed += delegate { Completed.Do(h => h(this, EventArgs.Empty)); };

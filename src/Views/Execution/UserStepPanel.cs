@@ -161,7 +161,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Execution
 				var subTaskListControl = control as SubTaskListControl;
 				
 				if (subTaskListControl != null)
-					(control as SubTaskListControl).SubTaskOpened += (s, e) =>
+					subTaskListControl.SubTaskOpened += (s, e) =>
 						{
 							// Any subtask that is not a VerbSubTask is cast to OutputSubTask,
 							// which throws if it is some other type.

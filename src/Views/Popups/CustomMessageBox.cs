@@ -18,8 +18,7 @@ namespace ElbeRix.Flow.Client.CE2.Views.Popups
                     (Screen.PrimaryScreen.WorkingArea.Width / 2) - (userMessageForm.Width/2),
                     (Screen.PrimaryScreen.WorkingArea.Height / 2) - (userMessageForm.Height / 2));
                 userMessageForm.ShowDialog();
-                
-            };
+            }
 
             // This always returns OK, whatever way the dialog was closed.
             return DialogResult.OK;
