@@ -5,6 +5,7 @@ using ElbeRix.Flow.Client.CE;
 using ElbeRix.Flow.Client.CE2.Generic_Controls.ListBox;
 using ElbeRix.Flow.Engine.Runtime.UI;
 using ElbeRix.Framework.Util;
+using ElbeRix.Flow.Client.CE2.Settings;
 
 namespace ElbeRix.Flow.Client.CE2.Controls
 {
@@ -40,7 +41,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             _item = item;
             _factory = new ListBoxItemFactory(scaleFactor, textScaleFactor);
             _title.Text = item.Prompt;
-            _filter.PreAndPostfixChar = PersistentDictionary.Instance["preAndPostfixChar"][0];
+            _filter.PreAndPostfixChar = PersistentDictionary.Instance[SettingsConsts.preAndPostfixChar][0];
             FillList();
         }
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ElbeRix.Flow.Engine.Runtime.UI;
 using ElbeRix.Framework.Util;
 using ElbeRix.Flow.Client.CE;
+using ElbeRix.Flow.Client.CE2.Settings;
 
 namespace ElbeRix.Flow.Client.CE2.Controls
 {
@@ -114,7 +115,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
         {
             // The scan delimiter comes from the first character of the stored setting, with ';'
             // when no dictionary instance exists.
-            textBox.PreAndPostfixChar = PersistentDictionary.Instance != null ? PersistentDictionary.Instance["preAndPostfixChar"][0] : ';';
+            textBox.PreAndPostfixChar = PersistentDictionary.Instance != null ? PersistentDictionary.Instance[SettingsConsts.preAndPostfixChar][0] : ';';
 
             textBox.Text = model.Value;
             label.Text = model.Prompt;

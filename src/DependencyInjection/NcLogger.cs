@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using ElbeRix.Common.Log;
+using ElbeRix.Flow.Client.CE2.Settings;
 
 namespace ElbeRix.Flow.Client.CE2.DependencyInjection
 {
@@ -12,7 +13,7 @@ namespace ElbeRix.Flow.Client.CE2.DependencyInjection
             {
                 // A missing key yields null, which Convert.ToBoolean turns into false, so debug
                 // stays off until the setting is stored.
-                return Convert.ToBoolean(PersistentDictionary.Instance["debugEnabled"]);
+                return Convert.ToBoolean(PersistentDictionary.Instance[SettingsConsts.isDebug]);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ElbeRix.Flow.Client.CE;
 using ElbeRix.Flow.Client.CE2.Session;
+using ElbeRix.Flow.Client.CE2.Settings;
 
 namespace ElbeRix.Flow.Client.CE2.Views
 {
@@ -56,7 +57,7 @@ namespace ElbeRix.Flow.Client.CE2.Views
                     ctrl.Font = new Font(this.Font.Name, newSize, this.Font.Style);
                 }
             }
-            this.userIdTextBox.PreAndPostfixChar = PersistentDictionary.Instance != null ? PersistentDictionary.Instance["preAndPostfixChar"][0] : ';';
+            this.userIdTextBox.PreAndPostfixChar = PersistentDictionary.Instance != null ? PersistentDictionary.Instance[SettingsConsts.preAndPostfixChar][0] : ';';
         }
 
         private void SetTranslations()

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ElbeRix.Flow.Client.CE2.Utils;
+using ElbeRix.Flow.Client.CE2.Settings;
 
 namespace ElbeRix.Flow.Client.CE2.Views
 {
@@ -257,12 +258,12 @@ namespace ElbeRix.Flow.Client.CE2.Views
 
         private void LoadSettings()
         {
-            tbAddress.Text = PersistentDictionary.Instance["address"];
-            tbPrefix.Text = PersistentDictionary.Instance["preAndPostfixChar"];
-            upDownFontFactor.Value = ElbeRix.Flow.Client.CE2.Utils.Util.TryParseToDecimal(PersistentDictionary.Instance["fontsFactor"]).HasValue ? ElbeRix.Flow.Client.CE2.Utils.Util.TryParseToDecimal(PersistentDictionary.Instance["fontsFactor"]).Value : 1;
-            cbmatchLarge.Checked = Convert.ToBoolean(PersistentDictionary.Instance["matchOnLargeText"]);
-            cbSmall.Checked = Convert.ToBoolean(PersistentDictionary.Instance["matchOnSmallText"]);
-            cbExactMatch.Checked = Convert.ToBoolean(PersistentDictionary.Instance["exactMatch"]);
+            tbAddress.Text = PersistentDictionary.Instance[SettingsConsts.address];
+            tbPrefix.Text = PersistentDictionary.Instance[SettingsConsts.preAndPostfixChar];
+            upDownFontFactor.Value = ElbeRix.Flow.Client.CE2.Utils.Util.TryParseToDecimal(PersistentDictionary.Instance[SettingsConsts.fontsFactor]).HasValue ? ElbeRix.Flow.Client.CE2.Utils.Util.TryParseToDecimal(PersistentDictionary.Instance[SettingsConsts.fontsFactor]).Value : 1;
+            cbmatchLarge.Checked = Convert.ToBoolean(PersistentDictionary.Instance[SettingsConsts.matchOnLargeText]);
+            cbSmall.Checked = Convert.ToBoolean(PersistentDictionary.Instance[SettingsConsts.matchOnSmallText]);
+            cbExactMatch.Checked = Convert.ToBoolean(PersistentDictionary.Instance[SettingsConsts.exactMatch]);
         }
 
         private bool ValidateForm()
@@ -280,12 +281,12 @@ namespace ElbeRix.Flow.Client.CE2.Views
         {
             if (ValidateForm())
             {
-                PersistentDictionary.Instance["address"] = tbAddress.Text;
-                PersistentDictionary.Instance["preAndPostfixChar"] = tbPrefix.Text;
-                PersistentDictionary.Instance["fontsFactor"] = upDownFontFactor.Value.ToString();
-                PersistentDictionary.Instance["matchOnSmallText"] = cbSmall.Checked.ToString();
-                PersistentDictionary.Instance["matchOnLargeText"] = cbmatchLarge.Checked.ToString();
-                PersistentDictionary.Instance["exactMatch"] = cbExactMatch.Checked.ToString();
+                PersistentDictionary.Instance[SettingsConsts.address] = tbAddress.Text;
+                PersistentDictionary.Instance[SettingsConsts.preAndPostfixChar] = tbPrefix.Text;
+                PersistentDictionary.Instance[SettingsConsts.fontsFactor] = upDownFontFactor.Value.ToString();
+                PersistentDictionary.Instance[SettingsConsts.matchOnSmallText] = cbSmall.Checked.ToString();
+                PersistentDictionary.Instance[SettingsConsts.matchOnLargeText] = cbmatchLarge.Checked.ToString();
+                PersistentDictionary.Instance[SettingsConsts.exactMatch] = cbExactMatch.Checked.ToString();
                 PersistentDictionary.Instance.Commit();
 
                 MessageBox.Show("Settings saved!");
