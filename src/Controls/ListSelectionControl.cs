@@ -67,7 +67,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             else Completed.Do(h => h(this, EventArgs.Empty));
         }
 
-        protected void Listbox_BarcodeScanned(object sender, BarcodeScannedEventArgs e)
+        protected void listSelectionFilter_BarcodeScanned(object sender, BarcodeScannedEventArgs e)
         {
             var row = _item.MatchScannedValue(e.Data).Rows.FirstOrDefault();
             _filter.Text = "";

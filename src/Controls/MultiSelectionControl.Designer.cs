@@ -72,7 +72,7 @@ namespace ElbeRix.Flow.Client.CE2.Controls
             this.listSelectionFilter.Size = new System.Drawing.Size(222, 16);
             this.listSelectionFilter.TabIndex = 1;
             this.listSelectionFilter.Text = "Filter:";
-            this.listSelectionFilter.BarcodeScanned += Listbox_BarcodeScanned;
+            this.listSelectionFilter.BarcodeScanned += listSelectionFilter_BarcodeScanned;
             this.listSelectionFilter.GotFocus += new System.EventHandler(this.listSelectionFilter_GotFocus);
             this.listSelectionFilter.TextChanged += new System.EventHandler(this.listSelectionFilter_TextChanged);
             // 
